@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Inventory slot specialized to show the equipped items.
+/// </summary>
+
+[AddComponentMenu("NGUI/Examples/UI Equipment Slot")]
+public class UIEquipmentSlot : UIItemSlot
+{
+	public InvEquipment equipment;
+	public InvBaseItem.Slot slot;
+
+	/// <summary>
+	/// Without equipment the slot shows nothing, and Replace hands the offered item back unchanged.
+	/// </summary>
+	protected override InvGameItem observedItem { get { return equipment != null ? equipment.GetItem(slot) : null; } }
+	protected override InvGameItem Replace (InvGameItem item) { return equipment != null ? equipment.Replace(slot, item) : item; }
+}
