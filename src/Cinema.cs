@@ -1,5 +1,4 @@
 using AVOSCloud;
-using DoozyUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,0 +1,48 @@
+// The scene descriptions: what each scene of the game holds, in place of the missing Unity scene files.
+// Each builds the scene's root scripts on placeholders (SceneData fills the rest) and wires what the
+// inspector or an animation would call: tween On Finished delegates and animation events.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static GameObject uiRoot;
+
+		/// <summary>What every scene holds: "UI Root" with NGUI's "Camera", and the "Main Camera".</summary>
+		static void Rig()
+		{
+			uiRoot = SceneData.NewObject("UI Root", null);
+			SceneData.Add<UIRoot>(uiRoot);
+			GameObject ui = SceneData.NewObject("Camera", uiRoot.transform);
+			SceneData.Add<Camera>(ui).orthographicSize = Screen.height / 2f;
+			SceneData.Add<UICamera>(ui);
+			GameObject main = SceneData.NewObject("Main Camera", null);
+			main.tag = "MainCamera";
+			main.transform.position = new Vector3(0, 0, -10);
+			SceneData.Add<Camera>(main);
+		}
+
+		/// <summary>A scene's script on an object of its own name under the UI root.</summary>
+		static T Script<T>() where T : Component
+		{
+			return SceneData.Add<T>(SceneData.NewObject(typeof(T).Name, uiRoot.transform));
+		}
+
+		/// <summary>The inspector's On Finished of a tween: a method of a script, called by name.</summary>
+		static T OnFinished<T>(T tween, MonoBehaviour target, string method) where T : UITweener
+		{
+			tween.onFinished.Add(new EventDelegate(target, method));
+			return tween;
+		}
+
+		/// <summary>An animation clip of the given length that sends the named events at the given times.</summary>
+		static AnimationClip Clip(string name, float length, bool loop, params object[] timesAndEvents)
+		{
+			AnimationClip clip = new AnimationClip { name = name, length = length, wrapMode = loop ? WrapMode.Loop : WrapMode.Once };
+			for (int i = 0; i + 1 < timesAndEvents.Length; i += 2)
+				clip.AddEvent(new AnimationEvent { time = System.Convert.ToSingle(timesAndEvents[i]), functionName = (string)timesAndEvents[i + 1] });
+			return clip;
+		}
+	}
+}
