@@ -29,6 +29,33 @@ namespace Tests
 			Host.Player.Start(scene);
 		}
 
+		/// <summary>A session that has been through the title: its animal is chosen.</summary>
+		public static void Session(string scene, bool keepPrefs = false, int seed = 1)
+		{
+			Start(scene, keepPrefs, seed, () => MainGameMgr.Instance().PlayOP());
+		}
+
+		/// <summary>In the elevator, rides the car up to the floor (0-based) and lets it settle there.</summary>
+		public static void RideTo(int floor)
+		{
+			if (floor == 0) return;
+			Do("press btnUp", "wait " + (floor * 1.2 + 0.1).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture), "release", "wait 1");
+		}
+
+		/// <summary>The 360 store's paid answer for a floor ("2", "3", "4", "6" or "7"): only a test acts as a store that says paid.</summary>
+		public static void StorePays(string floor)
+		{
+			Find("FloorChoose").SendMessage("DoFloorLockOpen", floor);
+			Engine.Step();
+		}
+
+		/// <summary>From the elevator, rides to the floor, taps it and waits for its game to load.</summary>
+		public static void EnterFloor(int floor)
+		{
+			RideTo(floor);
+			Do("click floorS" + floor, "wait 7");
+		}
+
 		/// <summary>Runs host commands, one a line.</summary>
 		public static void Do(params string[] commands)
 		{

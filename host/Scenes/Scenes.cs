@@ -9,7 +9,7 @@ namespace Host
 	{
 		static GameObject uiRoot;
 
-		/// <summary>What every scene holds: "UI Root" with NGUI's "Camera", and the "Main Camera".</summary>
+		/// <summary>What every scene holds: "UI Root" with NGUI's "Camera", and the "Main Camera"; the ending cheer prefabs' script.</summary>
 		static void Rig()
 		{
 			uiRoot = SceneData.NewObject("UI Root", null);
@@ -21,6 +21,16 @@ namespace Host
 			main.tag = "MainCamera";
 			main.transform.position = new Vector3(0, 0, -10);
 			SceneData.Add<Camera>(main);
+			foreach (string animal in new[] { "donut", "cat", "mouse", "rabbit" })
+				Prefab<GameOverPlayerController>("AniPrefabs/pub_fab_" + animal);
+		}
+
+		/// <summary>A prefab of Resources with its script, given once: the prefab's data (the asset outlives scenes).</summary>
+		static T Prefab<T>(string path) where T : Component
+		{
+			GameObject asset = (GameObject)Resources.Load(path);
+			T[] have = asset.GetComponents<T>();
+			return have.Length > 0 ? have[0] : SceneData.Add<T>(asset);
 		}
 
 		/// <summary>A scene's script on an object of its own name under the UI root.</summary>
