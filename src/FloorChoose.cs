@@ -285,6 +285,9 @@ public class FloorChoose : MonoBehaviour
 			PlayerPrefs.SetInt("all_flag", 0);
 		}
 
+		// An iOS purchase (gameLock) has opened every floor in Awake.
+		if (!MainGameMgr.Instance().gameLock) return;
+
 		if (PlayerPrefs.GetInt ("all_flag") == 0) 
 		{
 			for (int i = 0; i < floorS.Length; i++)
@@ -300,6 +303,7 @@ public class FloorChoose : MonoBehaviour
 			{
 				floorS[i].Lock = false;
 			}
+			return;
 		}
 
 
@@ -760,11 +764,14 @@ public class FloorChoose : MonoBehaviour
 			{
 				if (floorS[i].Lock)
 				{
-
-
-					if (i != 2) {
+					if (Application.platform == RuntimePlatform.IPhonePlayer)
+					{
+						iapController.ShowUI(true);
+					}
+					else if (i != 2) {
                         _freePanel.SetActive(true);
                         _progress_bar.SetActive (false);
+						_androidPayController.ShowUI(true);
 					}
 					else
 					{

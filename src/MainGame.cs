@@ -40,6 +40,7 @@ public class MainGame : MonoBehaviour {
 		if(MainGameMgr.Instance().IsFirstPlay())
 		{
 			MainGameMgr.Instance().PlayOP();
+			MainGameMgr.addMoviePlayer(gameObject.name, "OPOver", true);
 		}
 		else
 		{

@@ -7,7 +7,7 @@ namespace Tests
 	{
 		static void OpenGate()
 		{
-			Play.Start("main", setup: () => MainGameMgr.Instance().PlayOP());
+			Play.Session("main");
 			Play.Do("wait 1", "click go_ParentsBtn", "wait 0.5");
 		}
 
@@ -16,21 +16,96 @@ namespace Tests
 			return int.Parse(Play.Find("numberS" + i).GetComponent<UISprite>().spriteName.Substring("h54_num_000".Length));
 		}
 
-		static void Answer(int n)
+		public static void Answer(int n)
 		{
 			if (n >= 10) Play.Do("click " + n / 10);
 			Play.Do("click " + n % 10);
 		}
 
 		[Fact]
-		public void TheParentGateOpensTheParentsAreaOnTheRightProduct()
+		public void OnAFirstLaunchTheOpeningPlaysAndItsEndBringsTheTitle()
+		{
+			Play.Start("main");
+			Play.Do("wait 1");
+			Assert.True(Play.Logged("ios addMoviePlayer MainGame.OPOver (opening): playing"));
+			Assert.False(Play.Logged("sound play s201_bg (loop)"));
+			Assert.False(Play.Find("go_ParentsBtn").activeSelf);
+			Play.Do("wait 3");
+			Assert.True(Play.Logged("umeng PageEnd loading"));
+			Assert.True(Play.Logged("sound play s201_bg (loop)"));
+			Assert.True(Play.Logged("sound play s201_button1"));
+			Assert.True(Play.Find("go_ParentsBtn").activeSelf);
+			Play.NoErrors();
+		}
+
+		[Fact]
+		public void PlayLoadsTheElevatorThroughLoadingAndASecondTapDoesNothing()
+		{
+			Play.Session("main");
+			Play.Do("wait 1.5", "click go_PlayBtn", "click go_PlayBtn");
+			Assert.Equal(1, Play.Count("umeng Event clickplay"));
+			Assert.True(Play.Logged("go_PlayBtn does not take the tap (its collider is off)"));
+			Play.Do("wait 0.3");
+			Assert.False(Play.Logged("level load loading"));
+			Play.Do("wait 5");
+			Assert.True(Engine.Lines.IndexOf("level load loading") < Engine.Lines.IndexOf("level load floorChoose"));
+			Play.NoErrors();
+		}
+
+		[Fact]
+		public void TheGateClearsAWrongAnswerAfterASecondAndOpensTheParentsAreaOnTheRightProduct()
 		{
 			OpenGate();
-			Assert.True(Play.Find("gate").activeSelf);
+			Play.Do("click 9", "click 9");
+			Assert.True(Play.Find("answerS1").activeSelf);
+			Play.Do("click 1");
+			Assert.Equal("h54_num_0009", Play.Find("answerS1").GetComponent<UISprite>().spriteName);
+			Play.Do("wait 1");
+			Assert.False(Play.Find("answerS0").activeSelf);
 			Answer(Factor(0) * Factor(1));
 			Assert.False(Play.Find("gate").activeSelf);
 			Assert.True(Play.Find("center").activeSelf);
 			Play.NoErrors();
+		}
+
+		[Fact]
+		public void TheGatesCloseButtonHidesIt()
+		{
+			OpenGate();
+			Play.Do("click gate/closeBtn");
+			Assert.False(Play.Find("gate").activeSelf);
+			Assert.False(Play.Find("center").activeSelf);
+		}
+
+		[Fact]
+		public void TheParentsAreaSwapsItsTabsOpensTheStorePageAndCloses()
+		{
+			OpenGate();
+			Answer(Factor(0) * Factor(1));
+			Play.Do("click tabBtnS1");
+			Assert.Equal("kuang2", Play.Find("colorBak").GetComponent<UISprite>().spriteName);
+			Assert.True(Play.Find("tabS1").activeSelf);
+			Assert.False(Play.Find("tabS0").activeSelf);
+			Play.Do("click tabBtnS0");
+			Assert.Equal("kuang1", Play.Find("colorBak").GetComponent<UISprite>().spriteName);
+			Play.Do("click go_OpenOther");
+			Assert.True(Play.Logged("umeng Event clickloveme"));
+			Assert.True(Play.Logged("open url https://apps.example/app/sample-app/id000000000"));
+			Play.Do("click center/closeBtn");
+			Assert.False(Play.Find("center").activeSelf);
+			Play.NoErrors();
+		}
+
+		[Fact]
+		public void TheBackKeyAsksTheJavaSideToExitOnceAndTheAppEnds()
+		{
+			Play.Session("main");
+			Play.Do("wait 1");
+			Input.SetKey(KeyCode.Escape, true);
+			for (int i = 0; i < 10; i++) Engine.Step();
+			Input.SetKey(KeyCode.Escape, false);
+			Assert.Equal(1, Play.Count("java com.ixmero.shoppingmall.UnityPlayerNativeActivity.exitApp(1)"));
+			Assert.True(Host.Player.Quit);
 		}
 	}
 }

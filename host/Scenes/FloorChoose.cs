@@ -1,5 +1,5 @@
-// Scene "floorChoose": the elevator. FloorChoose with its seven floors, the Android pay and redeem
-// dialogs, the free-download panel and the iOS purchase panel.
+// Scene "floorChoose": the elevator. FloorChoose with its seven floors, the Android pay panel with the
+// free-download panel and the redeem dialog, and the iOS purchase panel.
 using UnityEngine;
 
 namespace Host
@@ -16,10 +16,40 @@ namespace Host
 				fc.floorS[i].lockImage.gameObject.SetActive(false);
 			}
 			fc._freePanel.SetActive(false);
-			fc._exchangePanel.SetActive(false);
-			fc._dhUIDialog._DhPanel.SetActive(false);
-			SceneData.Add<UIInput>(SceneData.NewObject("Control-Input-Field", fc._dhUIDialog._DhPanel.transform));
-			fc._androidPayController.gameObject.SetActive(false);
+			fc._progress_bar.transform.parent = fc._freePanel.transform;
+			fc._free_btn.transform.parent = fc._freePanel.transform;
+
+			// The pay panel's buttons are the ones FloorChoose greys out; AndroidPayController tells them
+			// apart by their tags, "1".."4".
+			AndroidPayController pay = fc._androidPayController;
+			pay._PayPanel.SetActive(false);
+			GameObject[] singles = { fc._SingleBtn1, fc._SingleBtn2, fc._SingleBtn3, fc._SingleBtn4 };
+			GameObject[] disabled = { fc._SingleBtn1_disable, fc._SingleBtn2_disable, fc._SingleBtn3_disable, fc._SingleBtn4_disable, fc._BuyAllBtn_disable };
+			for (int i = 0; i < singles.Length; i++) singles[i].tag = (i + 1).ToString();
+			pay._SingleBtn1 = Same(pay._SingleBtn1, fc._SingleBtn1);
+			pay._SingleBtn2 = Same(pay._SingleBtn2, fc._SingleBtn2);
+			pay._SingleBtn3 = Same(pay._SingleBtn3, fc._SingleBtn3);
+			pay._SingleBtn4 = Same(pay._SingleBtn4, fc._SingleBtn4);
+			pay._BuyAllBtn = Same(pay._BuyAllBtn, fc._BuyAllBtn);
+			foreach (GameObject b in singles) b.transform.parent = pay._PayPanel.transform;
+			fc._BuyAllBtn.transform.parent = pay._PayPanel.transform;
+			pay._GobackBtn.transform.parent = pay._PayPanel.transform;
+			pay._GoDuihuanBtn.transform.parent = pay._PayPanel.transform;
+			foreach (GameObject b in disabled)
+			{
+				b.transform.parent = pay._PayPanel.transform;
+				b.SetActive(false);
+			}
+
+			// The redeem dialog is the exchange panel the pay panel switches to.
+			AndroidDhController dh = fc._dhUIDialog;
+			dh._DhPanel.SetActive(false);
+			dh._closeDhBtn.transform.parent = dh._DhPanel.transform;
+			dh._dhBtn.transform.parent = dh._DhPanel.transform;
+			SceneData.Add<UIInput>(SceneData.NewObject("Control-Input-Field", dh._DhPanel.transform));
+			pay._DuihuanPanel = Same(pay._DuihuanPanel, dh._DhPanel);
+			fc._exchangePanel = Same(fc._exchangePanel, dh._DhPanel);
+
 			IAPController iap = fc.iapController;
 			iap.gameObject.SetActive(false);
 			iap.gate.gameObject.SetActive(false);

@@ -39,6 +39,13 @@ namespace Host
 			return SceneData.Add<T>(SceneData.NewObject(typeof(T).Name, uiRoot.transform));
 		}
 
+		/// <summary>A field that points at another object of the scene: the placeholder made for it goes.</summary>
+		static GameObject Same(GameObject placeholder, GameObject real)
+		{
+			if (placeholder != real) Object.DestroyImmediate(placeholder);
+			return real;
+		}
+
 		/// <summary>The inspector's On Finished of a tween: a method of a script, called by name.</summary>
 		static T OnFinished<T>(T tween, MonoBehaviour target, string method) where T : UITweener
 		{

@@ -74,8 +74,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>The game runs as its Android build: the Java side is the stand-in in stubs/.</summary>
-		public static RuntimePlatform platform = RuntimePlatform.Android;
+		/// <summary>The device: Android (the Java side in stubs/), or IPhonePlayer when SHOPPINGMALL_PLATFORM says so.</summary>
+		public static RuntimePlatform platform = Environment.GetEnvironmentVariable("SHOPPINGMALL_PLATFORM") == "IPhonePlayer" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
 		public static int targetFrameRate = -1;
 		public static string loadedLevelName { get { return Engine.LoadedLevelName; } }
 		public static int loadedLevel { get { return Array.IndexOf(Engine.SceneNames, Engine.LoadedLevelName); } }
