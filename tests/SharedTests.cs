@@ -1,0 +1,79 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class SharedTests
+	{
+		[Fact]
+		public void AudioMgrPlaysEachChannelLoopsUntilStoppedAndForgetsItsSourcesOnAChange()
+		{
+			Play.Session("loading");
+			AudioMgr audio = AudioMgr.Instance();
+			AudioSource music = audio.Play("s201_bg", AudioMgr.SOUND_TYPE.BackgroundMusic, true);
+			Assert.Same(music, audio.Play("s202_liftup", AudioMgr.SOUND_TYPE.BackgroundMusic, true));
+			Assert.Equal("s202_liftup", music.clip.name);
+			AudioSource voice = audio.Play("s202_speak_cat_greet", AudioMgr.SOUND_TYPE.ManSound, false);
+			Assert.NotSame(voice, audio.Play("s202_speak_cat_happy", AudioMgr.SOUND_TYPE.ManSound, false));
+			Play.Do("wait 1.1");
+			Assert.Same(voice, audio.Play("s202_speak_cat_wait2", AudioMgr.SOUND_TYPE.ManSound, false));
+			Assert.Null(audio.Play("no_such_clip", AudioMgr.SOUND_TYPE.OtherSound, false));
+			AudioSource lift = audio.Play("s202_liftdown", AudioMgr.SOUND_TYPE.OtherSound, true);
+			Play.Do("wait 2");
+			Assert.True(lift.isPlaying);
+			audio.Stop("s202_liftdown");
+			Assert.False(lift.isPlaying);
+			audio.Play("s202_liftdown", AudioMgr.SOUND_TYPE.OtherSound, true);
+			audio.Stop(AudioMgr.SOUND_TYPE.OtherSound);
+			Assert.False(lift.isPlaying);
+			audio.Stop(AudioMgr.SOUND_TYPE.BackgroundMusic);
+			Assert.True(Play.Logged("sound stop s202_liftup"));
+			audio.DestroyAll();
+			Assert.NotSame(music, audio.Play("s201_bg", AudioMgr.SOUND_TYPE.BackgroundMusic, true));
+		}
+
+		[Fact]
+		public void EventMgrCallsEachListenerOnceAndNoneAfterItIsRemoved()
+		{
+			int first = 0, second = 0;
+			EventMgr.EventDelegate<StartJuice> one = e => first++;
+			EventMgr.EventDelegate<StartJuice> two = e => second++;
+			EventMgr events = new EventMgr();
+			events.AddListener(one);
+			events.AddListener(two);
+			events.Raise(StartJuice.CreatNewObject());
+			events.Raise(PutItemOver.CreatNewObject());
+			Assert.Equal(1, first);
+			Assert.Equal(1, second);
+			events.RemoveListener(one);
+			events.Raise(StartJuice.CreatNewObject());
+			Assert.Equal(1, first);
+			Assert.Equal(2, second);
+			events.RemoveListener(two);
+			events.Raise(StartJuice.CreatNewObject());
+			Assert.Equal(2, second);
+		}
+
+		[Fact]
+		public void TheEndingCheerShowsItsItemAndCheersInTheSessionsVoice()
+		{
+			Play.Session("loading", seed: 3);
+			string animal = MainGameMgr.Instance().playerType.ToString().ToLower();
+			GameObject cheer = (GameObject)Object.Instantiate(Resources.Load(MainGameMgr.Instance().GetGameOverPlayerResourecName()));
+			GameOverPlayerController ending = cheer.GetComponent<GameOverPlayerController>();
+			ending.Play2Ani();
+			Assert.True(ending.itemS[1].activeSelf);
+			Assert.False(ending.itemS[0].activeSelf);
+			Play.Do("wait 1.4");
+			Assert.False(Play.Logged("sound play pub_speak_" + animal + "_cheer"));
+			Play.Do("wait 0.2");
+			Assert.True(Play.Logged("sound play pub_speak_" + animal + "_cheer"));
+			FairyFlossMgr.Instance().currentColor = BottleColor.Mutli;
+			ending.Play3Ani("s204_bang_1", "s204_manhuatang4_1");
+			Assert.True(ending.itemS[2].activeSelf);
+			Assert.Equal("s204_manhuatang4_1", ending.spriteS[1].spriteName);
+			Assert.Equal(Color.white, ending.spriteS[1].color);
+			Play.NoErrors();
+		}
+	}
+}
