@@ -56,9 +56,10 @@ public class InvEquipment : MonoBehaviour
 
 	public InvGameItem Equip(InvGameItem item) { return Replace(item.baseItem.slot, item); }
 
-	/// <summary>Puts the item (or nothing) in the slot and gives back what was there.</summary>
+	/// <summary>Puts the item (or nothing) in the slot and gives back what was there; an item of another slot is handed back.</summary>
 	public InvGameItem Replace(InvBaseItem.Slot slot, InvGameItem item)
 	{
+		if (slot == InvBaseItem.Slot.None || item != null && item.baseItem.slot != slot) return item;
 		InvGameItem prev = GetItem(slot);
 		if (item == null) items.Remove(slot);
 		else items[slot] = item;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the built-in components that the game's scripts use.
 // Audio plays for its clip's length unless it loops; Animator and Animation keep their parameters and
-// state, play their clips and send the clips' events; rigidbodies fall; the camera is orthographic.
+// state, play their clips and send the clips' events (an Animator also OnAnimatorMove each update);
+// rigidbodies fall; the camera is orthographic.
 // Sounds started and stopped and animator changes are printed, one line each.
 using System;
 using System.Collections.Generic;
@@ -155,6 +156,7 @@ namespace UnityEngine
 		internal override void Tick()
 		{
 			if (current == null && defaultState != null) Enter(defaultState);
+			Engine.Send(gameObject, "OnAnimatorMove", null, false);
 			State s;
 			if (current == null || !states.TryGetValue(current, out s)) { stateTime += Time.deltaTime * speed; return; }
 			float from = stateTime;
