@@ -183,7 +183,7 @@ public abstract class UITweener : MonoBehaviour
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
-	/// <summary>Reuses the object's tween of that type (or adds one), from its current value, running at once.</summary>
+	/// <summary>Reuses the object's tween of that type (or adds one), from its current value, running at once; its On Finished stays.</summary>
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
@@ -195,7 +195,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.style = Style.Once;
 		comp.method = Method.Linear;
 		comp.delay = 0f;
-		comp.onFinished.Clear();
 		comp.enabled = true;
 		return comp;
 	}
