@@ -141,10 +141,14 @@ public abstract class UITweener : MonoBehaviour
 			mFactor = step > 0 ? 1f : 0f;
 			Sample(mFactor, true);
 			enabled = false;
+			// Delegates added while these run are for the next run; the lasting ones follow them.
+			List<EventDelegate> done = onFinished;
+			onFinished = new List<EventDelegate>();
 			UITweener before = current;
 			current = this;
-			EventDelegate.Execute(onFinished);
+			EventDelegate.Execute(done);
 			current = before;
+			foreach (EventDelegate d in done) if (!d.oneShot) EventDelegate.Add(onFinished, d);
 		}
 		else Sample(mFactor, false);
 	}
