@@ -1,7 +1,8 @@
 // Stand-in for the Android app's Java side: the activity class that the game reaches through
 // AndroidJavaClass, and UnityPlayer.UnitySendMessage, which hands a result back to a game object by name
 // on the next frame. The 360 store answers unpaid, the redeem-code check refuses every code and the
-// free-download offer installs nothing; the video player plays for VideoSeconds, then reports its end.
+// free-download offer installs nothing; the video player plays for VideoSeconds, then reports its end,
+// unless the Back key closes it first (unreported: the game takes the key itself).
 using UnityEngine;
 
 namespace com.unity3d.player
@@ -52,9 +53,17 @@ namespace com.ixmero.shoppingmall
 		public static void playMoive(string url)
 		{
 			Print("playMoive " + url + ": playing");
-			Engine.PostAfter(VideoSeconds, () =>
+			Watch(url, Time.time + VideoSeconds);
+		}
+
+		/// <summary>The player looks at each frame: the Back key closes it without a report; else at its end it reports.</summary>
+		static void Watch(string url, float end)
+		{
+			Engine.Post(() =>
 			{
 				if (GameObject.Find("Cinema") == null) return;
+				if (Input.GetKeyDown(KeyCode.Escape)) { Print("playMoive " + url + ": closed by the Back key"); return; }
+				if (Time.time + 1e-4f < end) { Watch(url, end); return; }
 				Print("playMoive " + url + ": ended");
 				UnityPlayer.UnitySendMessage("Cinema", "VideoOver", "");
 			});
