@@ -623,9 +623,9 @@ public class Juice : MonoBehaviour
 
 	void GlassTPAniOver()
 	{
+		Destroy(go_Glass);
 		ResetDefault();
 		OpenChoosePanel(true);
-		Destroy(go_Glass);
 	}
 
 	void CreatGameOverPlayer()
@@ -662,8 +662,8 @@ public class Juice : MonoBehaviour
 
 		JuiceMgr.Instance().chooseColor = WATER_COLOR.NULL;
 		go_Glass = null;
-		// Points fillAmount back at the machine's own glass, because the copied glass is destroyed
-		// right after.
+		// Points fillAmount back at the machine's own glass, because GlassTPAniOver has just
+		// destroyed the copied glass.
 		fruitWater = go_MachinePanel.transform.FindChild("glass").FindChild("water").GetComponent<UISprite>();
 		fruitWater.fillAmount = 0;
 		handTip.ResetDefault();
