@@ -30,7 +30,7 @@ namespace Host
 				item.compeleteImage.gameObject.SetActive(false);
 				SceneData.Add<BoxCollider>(item.gameObject).enabled = false;
 			}
-			// The fruit slots start empty: Juice fills them from the prefab.
+			// The fruit slots start empty (plain objects: an empty slot holds no sprite); Juice fills them from the prefab.
 			Transform slots = juice.go_FruitPanel.transform.FindChild("fruitS");
 			new GameObject("fruit0").transform.SetParent(slots, false);
 			new GameObject("fruit1").transform.SetParent(slots, false);
