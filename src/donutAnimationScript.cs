@@ -108,7 +108,7 @@ public class donutAnimationScript : MonoBehaviour
 		//index 2 cat
 		case 2:
 			str_Name4Action[0] = "s203_act_cat_wait";
-			str_Name4Action[1] = "s203_act_cat_walk ";
+			str_Name4Action[1] = "s203_act_cat_walk";
 			str_Name4Action[2] = "s203_act_cat_no";
 			str_Name4Action[3] = "s203_act_cat_greet";
 			str_Name4Action[4] = "s203_act_cat_bye";
@@ -121,7 +121,7 @@ public class donutAnimationScript : MonoBehaviour
 		//index 3 mouse
 		case 3:
 			str_Name4Action[0] = "s203_act_mouse_wait";
-			str_Name4Action[1] = "s203_act_mouse_walk ";
+			str_Name4Action[1] = "s203_act_mouse_walk";
 			str_Name4Action[2] = "s203_act_mouse_no";
 			str_Name4Action[3] = "s203_act_mouse_greet";
 			str_Name4Action[4] = "s203_act_mouse_bye";
