@@ -52,6 +52,7 @@ namespace Tests
 		/// <summary>From the elevator, rides to the floor, taps it and waits for its game to load.</summary>
 		public static void EnterFloor(int floor)
 		{
+			Do("wait 0.1");
 			RideTo(floor);
 			Do("click floorS" + floor, "wait 7");
 		}
