@@ -75,5 +75,33 @@ namespace Tests
 			Assert.Equal(Color.white, ending.spriteS[1].color);
 			Play.NoErrors();
 		}
+	
+		[Fact]
+		public void TheEndPanelSlidesInThenReplaysTheSameGameDirectlyOrReturnsThroughLoading()
+		{
+			Play.Session("floorChoose");
+			Play.EnterFloor(0);
+			Assert.Equal("game1", Application.loadedLevelName);
+			BtnPanel panel = Play.Find("btnPanel").GetComponent<BtnPanel>();
+			panel.ShowPanel(1);
+			Assert.True(panel.gameObject.activeSelf);
+			Assert.False(panel.mask.gameObject.activeSelf);
+			Play.Do("wait 1.6");
+			Assert.True(panel.mask.gameObject.activeSelf);
+			Assert.Equal(0f, panel.transform.localPosition.y);
+			Play.Clear();
+			Play.Do("click go_Replay", "wait 0.1");
+			Assert.False(Play.Logged("sound play pub_botton"));
+			Play.Do("wait 0.2");
+			Assert.True(Play.Logged("sound play pub_botton"));
+			Assert.Equal(new[] { "level load game1" }, Engine.Lines.FindAll(l => l.StartsWith("level load")).ToArray());
+			Assert.True(LoadingMgr.Instance().landScape);
+			Assert.Equal(LoadingMgr.Instance().landScape, LoadingMgr.Instance().oldlandSpace);
+			Play.Find("btnPanel").GetComponent<BtnPanel>().ShowPanel(0);
+			Play.Do("wait 0.6", "click go_Return", "wait 0.3");
+			Assert.Equal("loading", Application.loadedLevelName);
+			Play.Do("wait 4");
+			Assert.Equal("floorChoose", Application.loadedLevelName);
+		}
 	}
 }
