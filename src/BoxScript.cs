@@ -286,16 +286,15 @@ public class BoxScript : MonoBehaviour
 
         if (isStartDoFire)
         {
-            fireGameObject.SetActive(true);
-            DoFireLineStartMove();
+            DoFireStart();
             isStartDoFire = false;
         }
 
-        // The helper hand stays hidden every frame while this static flag is set.
+        // A drag hides the helper hand; the static flag is cleared once it is hidden.
         if (_isShowHand)
         {
             _s209_hand_helper.SetActive(false);
-            _isShowHand = true;
+            _isShowHand = false;
         }
     }
 
@@ -532,6 +531,7 @@ public class BoxScript : MonoBehaviour
                 // Range with ints excludes the upper bound, so this picks 1, 2 or 3 faces; the
                 // switches below may override it based on the round and on how many faces remain.
                 i = UnityEngine.Random.Range(1, 4);
+                mys2 = mys3 = null;
                 if (Count == 2)
                 {
                     switch (biaoqing.Count)

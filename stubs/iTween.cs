@@ -1,6 +1,6 @@
 // Stand-in for iTween and iTweenPath (Bob Berkebile's tweening library): MoveTo along a path of named
-// nodes with a time or a speed, a delay and an ease, then the oncomplete message; iTweenPath registers
-// the scene's named paths.
+// nodes with a time or a speed, a delay and an ease (a new move replacing the object's running one), then
+// the oncomplete message; iTweenPath registers the scene's named paths.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +20,8 @@ public class iTween : MonoBehaviour
 	/// <summary>Moves the object through the path's points (or to "position"), over "time" or at "speed" units a second.</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
+		// As iTween's conflict check: a new move stops the one the object is running.
+		foreach (iTween running in target.GetComponents<iTween>()) { running.enabled = false; Destroy(running); }
 		iTween tween = target.AddComponent<iTween>();
 		tween.path = args.ContainsKey("path") ? (Vector3[])args["path"] : new Vector3[] { target.transform.position, (Vector3)args["position"] };
 		float length = 0;

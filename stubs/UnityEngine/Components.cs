@@ -160,7 +160,7 @@ namespace UnityEngine
 			float from = stateTime;
 			stateTime += Time.deltaTime * speed;
 			string at = current;
-			s.clip.Fire(gameObject, from, Math.Min(stateTime, s.clip.length));
+			s.clip.Fire(gameObject, Math.Min(from, s.clip.length), Math.Min(stateTime, s.clip.length));
 			if (current != at || stateTime < s.clip.length) return;
 			if (s.clip.wrapMode == WrapMode.Loop) { stateTime -= s.clip.length; s.clip.Fire(gameObject, -0.0001f, stateTime); }
 			else if (s.next != null) Enter(s.next);
