@@ -25,9 +25,10 @@ namespace Host
 			box.beijing = new List<GameObject>();
 			for (int k = 1; k <= 7; k++)
 			{
-				GameObject face = Prefab<AboutCollider>("AniPrefabs/fireWorks/biaoqing" + k).gameObject;
-				Prefab<BiaoqingItem>("AniPrefabs/fireWorks/biaoqing" + k);
-				Prefab<BoxCollider>("AniPrefabs/fireWorks/biaoqing" + k);
+				string path = "AniPrefabs/fireWorks/biaoqing" + k;
+				GameObject face = Prefab<AboutCollider>(path).gameObject;
+				Prefab<BiaoqingItem>(path);
+				Prefab<BoxCollider>(path);
 				box.biaoqing.Add(face);
 				box.beijing.Add((GameObject)Resources.Load("AniPrefabs/fireWorks/beijing" + k));
 				SceneData.NewObject(face.name + "(Clone)", box.s209_fab_scene.transform).transform.position = new Vector3(3 * k - 12, 7, 0);
