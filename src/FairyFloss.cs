@@ -125,6 +125,12 @@ public class FairyFloss : MonoBehaviour {
 
     void Update()
     {
+        // While the sugar pours, a powder piece may show on each frame, until all 16 are out.
+        if (startPowder && powderWind.GetIndexCount() > 0)
+        {
+            CreatPowder();
+        }
+
         // While the star is held, the countdown runs down to zero and then stays at or below zero,
         // so CreatSnow is called every frame until the star is let go.
         if (startCreatSnow)
@@ -505,8 +511,8 @@ public class FairyFloss : MonoBehaviour {
                     lightS[i].SetState(true);
                 }
             }
-            // Stopping right away here, and again in the coroutine, means a pending 0.5 second
-            // start cannot override this stop, because the stop runs at once.
+            // Stopping right away here; a pending 0.5 second start then finds no star held
+            // (lightUse is null) and leaves this stop in place.
             startCreatSnowTime = 0f;
             startCreatSnow = false;
             StartCoroutine(SetStartCreatSnow(false));
@@ -522,7 +528,7 @@ public class FairyFloss : MonoBehaviour {
         if (aBool)
         {
             yield return new WaitForSeconds(0.5f);
-            startCreatSnow = true;
+            startCreatSnow = lightUse != null;
         }
         else
         {
