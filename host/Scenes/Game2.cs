@@ -15,8 +15,8 @@ namespace Host
 			FairyFloss ff = Script<FairyFloss>();
 			for (int i = 0; i < 5; i++)
 			{
-				Hang<BottleItem>(ff.go_BottleS, "newBottleItem" + i, "bottleItem", i, 560, -200);
-				Hang<StickItem>(ff.go_StickS, "newStickItem" + i, "stickItem", i, 800, -450);
+				Game2Hang<BottleItem>(ff.go_BottleS, "newBottleItem" + i, "bottleItem", i, 560, -200);
+				Game2Hang<StickItem>(ff.go_StickS, "newStickItem" + i, "stickItem", i, 800, -450);
 				// The stars wait with their colliders off until the candy is made.
 				LightItem star = SceneData.Add<LightItem>(SceneData.NewObject("lightItem" + i, ff.go_LightS.transform));
 				star.transform.localPosition = new Vector3(-400 + 200 * i, -300, 0);
@@ -28,21 +28,21 @@ namespace Host
 			ff.go_NextBtn.SetActive(false);
 			ff.tipS[0].SetActive(false);
 			// The machine's top is its trigger "up", which the stick is held in.
-			ff.machineTop = Replace(ff.machineTop, ff.go_Machine.transform.FindChild("up").gameObject);
-			ff.prefab_BottleUse = Replace(ff.prefab_BottleUse, Resources.Load("Prefabs/game2/bottleUse"));
-			ff.prefab_StickUse_Sphere = Replace(ff.prefab_StickUse_Sphere, Resources.Load("Prefabs/game2/stickUse_sphere"));
-			ff.prefab_StickUse_Capsule = Replace(ff.prefab_StickUse_Capsule, Resources.Load("Prefabs/game2/stickUse_capsule"));
-			ff.prefab_StickUse_Heart = Replace(ff.prefab_StickUse_Heart, Resources.Load("Prefabs/game2/stickUse_heart"));
-			ff.prefab_Snow = Replace(ff.prefab_Snow, Resources.Load("Prefabs/game2/snow"));
-			ff.prefab_Powder = Replace(ff.prefab_Powder, Resources.Load("Prefabs/game2/powder"));
-			ff.handTip.res_Hand = Replace(ff.handTip.res_Hand, Resources.Load("Prefabs/game2/hand"));
+			ff.machineTop = Game2Replace(ff.machineTop, ff.go_Machine.transform.FindChild("up").gameObject);
+			ff.prefab_BottleUse = Game2Replace(ff.prefab_BottleUse, Resources.Load("Prefabs/game2/bottleUse"));
+			ff.prefab_StickUse_Sphere = Game2Replace(ff.prefab_StickUse_Sphere, Resources.Load("Prefabs/game2/stickUse_sphere"));
+			ff.prefab_StickUse_Capsule = Game2Replace(ff.prefab_StickUse_Capsule, Resources.Load("Prefabs/game2/stickUse_capsule"));
+			ff.prefab_StickUse_Heart = Game2Replace(ff.prefab_StickUse_Heart, Resources.Load("Prefabs/game2/stickUse_heart"));
+			ff.prefab_Snow = Game2Replace(ff.prefab_Snow, Resources.Load("Prefabs/game2/snow"));
+			ff.prefab_Powder = Game2Replace(ff.prefab_Powder, Resources.Load("Prefabs/game2/powder"));
+			ff.handTip.res_Hand = Game2Replace(ff.handTip.res_Hand, Resources.Load("Prefabs/game2/hand"));
 			// The end panel waits above the screen and drops 800 into view; its mask shows with it.
 			ff.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
 			ff.btnPanel.mask.gameObject.SetActive(false);
 		}
 
 		/// <summary>A rack's item hanging below its anchor.</summary>
-		static void Hang<T>(GameObject rack, string anchor, string item, int i, float top, float below) where T : Component
+		static void Game2Hang<T>(GameObject rack, string anchor, string item, int i, float top, float below) where T : Component
 		{
 			GameObject a = SceneData.NewObject(anchor, rack.transform);
 			a.transform.localPosition = new Vector3(-400 + 200 * i, top, 0);
@@ -50,7 +50,7 @@ namespace Host
 		}
 
 		/// <summary>A field that points at another object than the placeholder child it was given, which goes.</summary>
-		static GameObject Replace(GameObject placeholder, Object target)
+		static GameObject Game2Replace(GameObject placeholder, Object target)
 		{
 			Object.DestroyImmediate(placeholder);
 			return (GameObject)target;
