@@ -103,5 +103,38 @@ namespace Tests
 			Play.Do("wait 4");
 			Assert.Equal("floorChoose", Application.loadedLevelName);
 		}
+	
+		[Fact]
+		public void TheHintHandGoesToItsTargetFadesAndReplaysEveryFiveSecondsUntilTouchedOrStopped()
+		{
+			Play.Session("floorChoose");
+			Play.EnterFloor(1);
+			HandTips tips = Play.Find("handTip").GetComponent<HandTips>();
+			for (int i = 0; i < 600 && tips.currentHand == null; i++) Engine.Step();
+			HandItem hand = tips.currentHand;
+			Vector3 start = hand.transform.position;
+			Play.Do("wait 0.5");
+			Assert.NotEqual(start, hand.transform.position);
+			Assert.InRange(hand.GetComponent<TweenAlpha>().value, 0.1f, 0.9f);
+			Play.Do("wait 0.6");
+			Assert.True(hand == null);
+			for (int i = 0; i < 300 && tips.currentHand == null; i++) Engine.Step();
+			Assert.True(tips.currentHand != null);
+			hand = tips.currentHand;
+			Play.Do("mouse down handTip", "mouse up");
+			Assert.True(hand == null && tips.currentHand == null);
+			tips.StopTip();
+			Play.Do("wait 6");
+			Assert.True(tips.currentHand == null);
+			tips.StartTip();
+			tips.BeginScale(start);
+			Transform pulse = tips.currentHand.transform;
+			Play.Do("wait 0.5");
+			Assert.Equal(1.1f, pulse.localScale.x, 2);
+			Play.Do("wait 0.5");
+			Assert.Equal(1f, pulse.localScale.x, 2);
+			Play.Do("wait 5");
+			Assert.Single(System.Array.FindAll(tips.GetComponentsInChildren<HandItem>(), h => h.name == "hand(Clone)"));
+		}
 	}
 }

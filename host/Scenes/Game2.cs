@@ -1,7 +1,7 @@
 // Scene "game2": candy floss. FairyFloss with its racks of bottles and sticks (each item hanging below
 // its anchor, the rope's top above the screen), the machine with its top "up", the five stars, the Next
 // button and the end panel; the prefabs it makes: the bottle on the machine, the three stick shapes, a
-// sprinkle and the hint hand.
+// sprinkle; and the hint hand.
 using UnityEngine;
 
 namespace Host
@@ -28,14 +28,14 @@ namespace Host
 			ff.go_NextBtn.SetActive(false);
 			ff.tipS[0].SetActive(false);
 			// The machine's top is its trigger "up", which the stick is held in.
-			ff.machineTop = Game2Replace(ff.machineTop, ff.go_Machine.transform.FindChild("up").gameObject);
-			ff.prefab_BottleUse = Game2Replace(ff.prefab_BottleUse, Resources.Load("Prefabs/game2/bottleUse"));
-			ff.prefab_StickUse_Sphere = Game2Replace(ff.prefab_StickUse_Sphere, Resources.Load("Prefabs/game2/stickUse_sphere"));
-			ff.prefab_StickUse_Capsule = Game2Replace(ff.prefab_StickUse_Capsule, Resources.Load("Prefabs/game2/stickUse_capsule"));
-			ff.prefab_StickUse_Heart = Game2Replace(ff.prefab_StickUse_Heart, Resources.Load("Prefabs/game2/stickUse_heart"));
-			ff.prefab_Snow = Game2Replace(ff.prefab_Snow, Resources.Load("Prefabs/game2/snow"));
-			ff.prefab_Powder = Game2Replace(ff.prefab_Powder, Resources.Load("Prefabs/game2/powder"));
-			ff.handTip.res_Hand = Game2Replace(ff.handTip.res_Hand, Resources.Load("Prefabs/game2/hand"));
+			ff.machineTop = Same(ff.machineTop, ff.go_Machine.transform.FindChild("up").gameObject);
+			ff.prefab_BottleUse = Same(ff.prefab_BottleUse, Resources.Load("Prefabs/game2/bottleUse"));
+			ff.prefab_StickUse_Sphere = Same(ff.prefab_StickUse_Sphere, Resources.Load("Prefabs/game2/stickUse_sphere"));
+			ff.prefab_StickUse_Capsule = Same(ff.prefab_StickUse_Capsule, Resources.Load("Prefabs/game2/stickUse_capsule"));
+			ff.prefab_StickUse_Heart = Same(ff.prefab_StickUse_Heart, Resources.Load("Prefabs/game2/stickUse_heart"));
+			ff.prefab_Snow = Same(ff.prefab_Snow, Resources.Load("Prefabs/game2/snow"));
+			ff.prefab_Powder = Same(ff.prefab_Powder, Resources.Load("Prefabs/game2/powder"));
+			ff.handTip.res_Hand = Same(ff.handTip.res_Hand, Hand());
 			// The end panel waits above the screen and drops 800 into view; its mask shows with it.
 			ff.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
 			ff.btnPanel.mask.gameObject.SetActive(false);
@@ -47,13 +47,6 @@ namespace Host
 			GameObject a = SceneData.NewObject(anchor, rack.transform);
 			a.transform.localPosition = new Vector3(-400 + 200 * i, top, 0);
 			SceneData.Add<T>(SceneData.NewObject(item, a.transform)).transform.localPosition = new Vector3(0, below, 0);
-		}
-
-		/// <summary>A field that points at another object than the placeholder child it was given, which goes.</summary>
-		static GameObject Game2Replace(GameObject placeholder, Object target)
-		{
-			Object.DestroyImmediate(placeholder);
-			return (GameObject)target;
 		}
 
 		/// <summary>The prefabs' scripts and wiring, given once (the assets outlive the scene).</summary>
@@ -84,7 +77,6 @@ namespace Host
 			}
 			// A sprinkle waits inactive in the pool until CreatSnow places it.
 			((GameObject)Resources.Load("Prefabs/game2/snow")).SetActive(false);
-			Prefab<HandItem>("Prefabs/game2/hand");
 		}
 	}
 }

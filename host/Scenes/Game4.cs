@@ -16,11 +16,9 @@ namespace Host
 			Prefab<UISprite>("Prefabs/game4/drink");
 			Animation drinkTip = Prefab<Animation>("Prefabs/game4/drink");
 			if (drinkTip.clip == null) drinkTip.AddClip(Clip("drinkTip", 1f, false), "drinkTip");
-			Prefab<HandItem>("Prefabs/hand");
 
 			Juice juice = Script<Juice>();
-			Object.DestroyImmediate(juice.handTip.res_Hand);
-			juice.handTip.res_Hand = (GameObject)Resources.Load("Prefabs/hand");
+			juice.handTip.res_Hand = Same(juice.handTip.res_Hand, Hand());
 			juice.btnPanel.mask.gameObject.SetActive(false);
 			// Colours: clicks wait for the items to drop in; a done badge shows once its drink is made.
 			Transform colours = juice.go_ChoosePanel.transform.FindChild("grid");

@@ -40,10 +40,17 @@ namespace Host
 		}
 
 		/// <summary>A field that points at another object of the scene: the placeholder made for it goes.</summary>
-		static GameObject Same(GameObject placeholder, GameObject real)
+		static GameObject Same(GameObject placeholder, Object real)
 		{
 			if (placeholder != real) Object.DestroyImmediate(placeholder);
-			return real;
+			return (GameObject)real;
+		}
+
+		/// <summary>The hint hand that HandTips makes: a sprite, which fades, with its HandItem.</summary>
+		static GameObject Hand()
+		{
+			Prefab<UISprite>("Prefabs/hand");
+			return Prefab<HandItem>("Prefabs/hand").gameObject;
 		}
 
 		/// <summary>The inspector's On Finished of a tween: a method of a script, called by name.</summary>
