@@ -26,11 +26,11 @@ namespace Tests
 		public void OnAFirstLaunchTheOpeningPlaysAndItsEndBringsTheTitle()
 		{
 			Play.Start("main");
-			Play.Do("wait 1");
+			Play.Do("wait 0.3");
 			Assert.True(Play.Logged("ios addMoviePlayer MainGame.OPOver (opening): playing"));
 			Assert.False(Play.Logged("sound play s201_bg (loop)"));
 			Assert.False(Play.Find("go_ParentsBtn").activeSelf);
-			Play.Do("wait 3");
+			Play.Do("wait 1");
 			Assert.True(Play.Logged("umeng PageEnd loading"));
 			Assert.True(Play.Logged("sound play s201_bg (loop)"));
 			Assert.True(Play.Logged("sound play s201_button1"));

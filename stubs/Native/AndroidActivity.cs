@@ -14,7 +14,7 @@ namespace com.unity3d.player
 			Engine.Post(() =>
 			{
 				GameObject go = GameObject.Find(objectName);
-				if (go == null) Engine.Log("java UnitySendMessage: no object " + objectName);
+				if (go == null) Engine.Log("UnitySendMessage: no object " + objectName);
 				else go.SendMessage(methodName, message);
 			});
 		}

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static unsafe class IosNative
 	{
-		public static float MovieSeconds = 3f;
+		public static float MovieSeconds = 0.5f;
 		static IntPtr library;
 
 		internal static void Install()
