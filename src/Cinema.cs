@@ -86,6 +86,12 @@ public class Cinema : MonoBehaviour
                     {
                         cinemaItem.SetNew(CinemaMgr.Instance().cniemaNewS[i]);
                     }
+                    // This stores 1 when the flag is still set, so the key records that the badge
+                    // was shown rather than that the video was watched.
+                    if (CinemaMgr.Instance().cniemaNewS[i])
+                    {
+                        PlayerPrefs.SetInt("cniemaNew" + i, 1);
+                    }
                 }
                 
                 UIEventListener.Get(cinemaItem.gameObject).onClick = OnCinemaItemClicked;

@@ -82,15 +82,16 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ANewBadgeStaysAcrossRunsUntilItsFilmIsWatched()
+		public void TheNewBadgesShowOnTheFirstVisitAndAreKeptAsSeenForLaterRuns()
 		{
 			EnterCinema();
-			EnterCinema(keepPrefs: true);
 			Assert.True(Active("cinemaItem1/newIcon"));
+			Assert.True(Active("cinemaItem2/newIcon"));
 			Play.Do("click cinemaItem1", "wait 1");
+			Assert.False(Active("cinemaItem1/newIcon"));
 			EnterCinema(keepPrefs: true);
 			Assert.False(Active("cinemaItem1/newIcon"));
-			Assert.True(Active("cinemaItem2/newIcon"));
+			Assert.False(Active("cinemaItem2/newIcon"));
 			Play.NoErrors();
 		}
 	}
