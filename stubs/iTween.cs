@@ -11,6 +11,8 @@ public class iTween : MonoBehaviour
 	public enum EaseType { linear, spring, easeOutBounce, easeOutExpo }
 
 	Vector3[] path;
+	float[] seg;
+	float length;
 	float duration, delay, elapsed;
 	EaseType ease;
 	string oncomplete;
@@ -24,9 +26,9 @@ public class iTween : MonoBehaviour
 		foreach (iTween running in target.GetComponents<iTween>()) { running.enabled = false; Destroy(running); }
 		iTween tween = target.AddComponent<iTween>();
 		tween.path = args.ContainsKey("path") ? (Vector3[])args["path"] : new Vector3[] { target.transform.position, (Vector3)args["position"] };
-		float length = 0;
-		for (int i = 1; i < tween.path.Length; i++) length += Vector3.Distance(tween.path[i - 1], tween.path[i]);
-		tween.duration = args.ContainsKey("speed") ? length / Number(args["speed"]) : args.ContainsKey("time") ? Number(args["time"]) : 1f;
+		tween.seg = new float[Math.Max(tween.path.Length - 1, 0)];
+		for (int i = 0; i < tween.seg.Length; i++) tween.length += tween.seg[i] = Vector3.Distance(tween.path[i], tween.path[i + 1]);
+		tween.duration = args.ContainsKey("speed") ? tween.length / Number(args["speed"]) : args.ContainsKey("time") ? Number(args["time"]) : 1f;
 		tween.delay = args.ContainsKey("delay") ? Number(args["delay"]) : 0f;
 		tween.ease = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
 		tween.oncomplete = args["oncomplete"] as string;
@@ -54,10 +56,7 @@ public class iTween : MonoBehaviour
 	Vector3 PointAt(float u)
 	{
 		if (path.Length == 1) return path[0];
-		float total = 0;
-		float[] seg = new float[path.Length - 1];
-		for (int i = 0; i < seg.Length; i++) total += seg[i] = Vector3.Distance(path[i], path[i + 1]);
-		float d = u * total;
+		float d = u * length;
 		for (int i = 0; i < seg.Length; i++)
 		{
 			if (d <= seg[i] || i == seg.Length - 1)

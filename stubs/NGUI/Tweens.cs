@@ -285,10 +285,10 @@ public class TweenAlpha : UITweener
 	{
 		get
 		{
-			UIRect r = gameObject.GetComponents<UIRect>().Length > 0 ? GetComponent<UIRect>() : null;
-			if (r != null) return r.alpha;
-			SpriteRenderer s = gameObject.GetComponents<SpriteRenderer>().Length > 0 ? GetComponent<SpriteRenderer>() : null;
-			return s != null ? s.color.a : 1f;
+			UIRect[] r = GetComponents<UIRect>();
+			if (r.Length > 0) return r[0].alpha;
+			SpriteRenderer[] s = GetComponents<SpriteRenderer>();
+			return s.Length > 0 ? s[0].color.a : 1f;
 		}
 		set
 		{

@@ -320,11 +320,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine.objects.ToArray())
-				{
-					if (go.destroyed || !go.activeInHierarchy || go.tag != "MainCamera") continue;
-					foreach (Component c in go.components) if (c is Camera && ((Camera)c).enabled) return (Camera)c;
-				}
+				foreach (Camera c in FindObjectsOfType<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
 				return null;
 			}
 		}

@@ -117,12 +117,9 @@ namespace UnityEngine
 				Guard(p.Value);
 			}
 			RunStarts();
-			foreach (MonoBehaviour mb in Behaviours())
-			{
-				if (!mb.started) continue;
-				Call(mb, "Update", null, false, true);
-			}
-			foreach (Component c in Tickers()) Guard(c.Tick);
+			foreach (Component c in Live(true))
+				if (((MonoBehaviour)c).started) Call((MonoBehaviour)c, "Update", null, false, true);
+			foreach (Component c in Live(false)) Guard(c.Tick);
 			foreach (Invocation inv in invokes.ToArray())
 			{
 				if (inv.time > time + 1e-6) continue;
@@ -136,8 +133,8 @@ namespace UnityEngine
 				if (co.child != null ? co.child.done : frame >= co.resumeFrame && time + 1e-6 >= co.resumeTime) Resume(co);
 			}
 			RunStarts();
-			foreach (MonoBehaviour mb in Behaviours())
-				if (mb.started) Call(mb, "LateUpdate", null, false, true);
+			foreach (Component c in Live(true))
+				if (((MonoBehaviour)c).started) Call((MonoBehaviour)c, "LateUpdate", null, false, true);
 			foreach (KeyValuePair<Object, double> d in destroyQueue.ToArray())
 			{
 				if (d.Value > time + 1e-6) continue;
@@ -180,22 +177,8 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Behaviours()
-		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.enabled && !mb.destroyed) list.Add(mb);
-				}
-			}
-			return list;
-		}
-
-		static List<Component> Tickers()
+		/// <summary>The enabled components of the active objects: the scripts, or else the engine's own (audio, animation).</summary>
+		static List<Component> Live(bool scripts)
 		{
 			List<Component> list = new List<Component>();
 			foreach (GameObject go in objects.ToArray())
@@ -204,7 +187,7 @@ namespace UnityEngine
 				foreach (Component c in go.components.ToArray())
 				{
 					Behaviour b = c as Behaviour;
-					if (!(c is MonoBehaviour) && !c.destroyed && (b == null || b.enabled)) list.Add(c);
+					if (c is MonoBehaviour == scripts && !c.destroyed && (b == null || b.enabled)) list.Add(c);
 				}
 			}
 			return list;
