@@ -9,9 +9,7 @@ namespace Tests
 	{
 		static void Enter()
 		{
-			Play.Session("floorChoose");
-			Play.StorePays("2");
-			Play.EnterFloor(2);
+			Play.EnterBought(2);
 			Play.Do("wait 3");
 		}
 

@@ -9,9 +9,7 @@ namespace Tests
 	{
 		static Juice Enter(int seed = 1)
 		{
-			Play.Session("floorChoose", seed: seed);
-			Play.StorePays("3");
-			Play.EnterFloor(3);
+			Play.EnterBought(3, seed);
 			Play.Do("wait 4");
 			return Play.Find("Juice").GetComponent<Juice>();
 		}

@@ -10,9 +10,7 @@ namespace Tests
 
 		static void Enter()
 		{
-			Play.Session("floorChoose");
-			Play.StorePays("4");
-			Play.EnterFloor(4);
+			Play.EnterBought(4);
 		}
 
 		/// <summary>The right coin goes in and the room starts; it waits 1.5 s before the walk.</summary>

@@ -10,9 +10,7 @@ namespace Tests
 		/// <summary>game7 is on locked floor 6: the store says paid, then the elevator goes there.</summary>
 		static void Enter()
 		{
-			Play.Session("floorChoose");
-			Play.StorePays("6");
-			Play.EnterFloor(6);
+			Play.EnterBought(6);
 			Play.Do("wait 3");
 		}
 

@@ -57,6 +57,24 @@ namespace Tests
 			Do("click floorS" + floor, "wait 7");
 		}
 
+		/// <summary>A game on a bought floor: the store's paid answer for it, then the ride there and the tap.</summary>
+		public static void EnterBought(int floor, int seed = 1)
+		{
+			Session("floorChoose", seed: seed);
+			StorePays(floor.ToString());
+			EnterFloor(floor);
+		}
+
+		/// <summary>Answers the parent gate as a parent would: the product of its two factors, digit by digit.</summary>
+		public static void SolveGate(string gate)
+		{
+			int product = 1;
+			for (int i = 0; i < 2; i++)
+				product *= int.Parse(Find(gate + "/numberS" + i).GetComponent<UISprite>().spriteName.Substring("h54_num_000".Length));
+			if (product >= 10) Do("click " + gate + "/trans_Btns/" + product / 10);
+			Do("click " + gate + "/trans_Btns/" + product % 10);
+		}
+
 		/// <summary>Runs host commands, one a line.</summary>
 		public static void Do(params string[] commands)
 		{

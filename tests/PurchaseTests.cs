@@ -76,10 +76,10 @@ namespace Tests
 				Play.Do("click buy_floos_btn");
 				Assert.True(Play.Find("iapController/gate").activeSelf);
 				Assert.False(Play.Logged("ios BuySomething com.ixmero.shoppingmall.fourgame: unpaid"));
-				Solve();
+				Play.SolveGate("iapController/gate");
 				Assert.True(Play.Logged("ios BuySomething com.ixmero.shoppingmall.fourgame: unpaid"));
 				Play.Do("click restore_buy_floos_btn");
-				Solve();
+				Play.SolveGate("iapController/gate");
 				Assert.True(Play.Logged("ios RestoreBuy: nothing to restore"));
 				Play.Do("wait 0.1");
 				Assert.Equal(Default, Locks());
@@ -90,14 +90,6 @@ namespace Tests
 				Play.NoErrors();
 			}
 			finally { Application.platform = RuntimePlatform.Android; }
-		}
-
-		static void Solve()
-		{
-			int a = int.Parse(Play.Find("iapController/gate/numberS0").GetComponent<UISprite>().spriteName.Substring(11));
-			int b = int.Parse(Play.Find("iapController/gate/numberS1").GetComponent<UISprite>().spriteName.Substring(11));
-			Play.Do("click iapController/gate/trans_Btns/" + (a * b >= 10 ? (a * b / 10) + "" : (a * b) + ""));
-			if (a * b >= 10) Play.Do("click iapController/gate/trans_Btns/" + a * b % 10);
 		}
 
 		[Fact]

@@ -11,17 +11,6 @@ namespace Tests
 			Play.Do("wait 1", "click go_ParentsBtn", "wait 0.5");
 		}
 
-		static int Factor(int i)
-		{
-			return int.Parse(Play.Find("numberS" + i).GetComponent<UISprite>().spriteName.Substring("h54_num_000".Length));
-		}
-
-		public static void Answer(int n)
-		{
-			if (n >= 10) Play.Do("click " + n / 10);
-			Play.Do("click " + n % 10);
-		}
-
 		[Fact]
 		public void OnAFirstLaunchTheOpeningPlaysAndItsEndBringsTheTitle()
 		{
@@ -62,7 +51,7 @@ namespace Tests
 			Assert.Equal("h54_num_0009", Play.Find("answerS1").GetComponent<UISprite>().spriteName);
 			Play.Do("wait 1");
 			Assert.False(Play.Find("answerS0").activeSelf);
-			Answer(Factor(0) * Factor(1));
+			Play.SolveGate("gate");
 			Assert.False(Play.Find("gate").activeSelf);
 			Assert.True(Play.Find("center").activeSelf);
 			Play.NoErrors();
@@ -81,7 +70,7 @@ namespace Tests
 		public void TheParentsAreaSwapsItsTabsOpensTheStorePageAndCloses()
 		{
 			OpenGate();
-			Answer(Factor(0) * Factor(1));
+			Play.SolveGate("gate");
 			Play.Do("click tabBtnS1");
 			Assert.Equal("kuang2", Play.Find("colorBak").GetComponent<UISprite>().spriteName);
 			Assert.True(Play.Find("tabS1").activeSelf);
