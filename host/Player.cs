@@ -87,11 +87,11 @@ namespace Host
 					return true;
 				}
 				case "drop":
-					UICamera.Drop(w.Length > 1 ? Find(w[1]) : null);
+					UICamera.Drop(w.Length > 1 ? Hit(w[1]) : null);
 					Engine.Step();
 					return true;
 				case "touch":
-					Touch(Find(Arg(w, 1)), Find(Arg(w, 2)));
+					Touch(Hit(Arg(w, 1)), Hit(Arg(w, 2)));
 					Engine.Step();
 					return true;
 				case "pointer":
@@ -169,10 +169,13 @@ namespace Host
 		static void Contact(GameObject self, GameObject other)
 		{
 			if (!self.activeInHierarchy) return;
-			self.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
-			self.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
-			self.SendMessage("OnCollisionEnter", new Collision { collider = other.GetComponent<Collider>() });
-			self.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other.GetComponent<Collider2D>() });
+			// The other's own colliders: one of each kind meets, and none is made here.
+			Collider c3 = other.GetComponents<Collider>().FirstOrDefault();
+			Collider2D c2 = other.GetComponents<Collider2D>().FirstOrDefault();
+			if (c3 != null) self.SendMessage("OnTriggerEnter", c3);
+			if (c2 != null) self.SendMessage("OnTriggerEnter2D", c2);
+			if (c3 != null) self.SendMessage("OnCollisionEnter", new Collision { collider = c3 });
+			if (c2 != null) self.SendMessage("OnCollisionEnter2D", new Collision2D { collider = c2 });
 		}
 
 		static void Show(GameObject go, string indent)

@@ -48,6 +48,10 @@ namespace Tests
 			Assert.Equal(Vector3.zero, Play.Find("dragItem").transform.localPosition);
 			Assert.True(Slot(0).EmptyItem);
 			Assert.Equal(0, Play.Count("sound play h9_shiwu"));
+			// A filled slot's collider is off: a second good dropped on it is refused and goes back.
+			Play.Do("drag dragItem machineSurfaceS0/ItemPos", "drop machineSurfaceS0/ItemPos", "drag dragItem machineSurfaceS0/ItemPos", "drop machineSurfaceS0/ItemPos", "drop");
+			Assert.True(Play.Logged("machineSurfaceS0/ItemPos does not take the tap (its collider is off)"));
+			Assert.Equal(1, Play.Count("sound play h9_shiwu"));
 			Stock();
 			Assert.Equal(9, Play.Count("sound play h9_shiwu"));
 			for (int i = 0; i < 9; i++)
@@ -146,6 +150,7 @@ namespace Tests
 			Assert.True(Play.Logged("sound play pub_speak_donut_cheer"));
 			Assert.True(Play.Find("btnPanel").activeSelf);
 			Assert.True(Play.Find("btnPanel/mask").activeSelf);
+			Assert.Equal(0, Play.Find("btnPanel").transform.localPosition.y, 1);
 			Play.NoErrors();
 		}
 	}

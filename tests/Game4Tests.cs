@@ -168,6 +168,7 @@ namespace Tests
 			Assert.True(Play.Logged("sound play pub_speak_" + MainGameMgr.Instance().playerType.ToString().ToLower() + "_cheer"));
 			Assert.True(juice.btnPanel.gameObject.activeSelf);
 			Assert.True(juice.btnPanel.mask.gameObject.activeSelf);
+			Assert.Equal(0, juice.btnPanel.transform.localPosition.y, 1);
 			Play.Do("click go_Return", "wait 1");
 			Assert.True(Play.Logged("level load loading"));
 			Play.NoErrors();

@@ -88,6 +88,10 @@ namespace Tests
 			Play.Do("wait 0.9");
 			Assert.True(Play.Logged("anim " + Cat + " trigger wait") && Play.Logged("sound stop s207_walk") && Play.Logged("sound play s207_question"));
 			Assert.Equal(3, Play.Count("sound play s207_showpictures"));
+			// The open box's collider is off: the cat's second touch is refused and opens nothing.
+			Play.Clear();
+			Play.Do("touch " + Cat + " go_Floors/1/box", "wait 1.6");
+			Assert.Equal(new[] { "> touch " + Cat + " go_Floors/1/box", "go_Floors/1/box does not take the tap (its collider is off)", "> wait 1.6" }, Engine.Lines);
 			Play.Clear();
 			Pick(1, false);
 			Assert.Equal(2, Engine.Lines.Count);

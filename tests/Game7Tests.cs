@@ -127,6 +127,8 @@ namespace Tests
 			Assert.False(Active("Huochai"));
 			Assert.False(Active("_handList" + hand));
 			Assert.True(Active("btnPanel"));
+			Assert.False(Active("btnPanel/mask"));
+			Assert.Equal(800, Play.Find("btnPanel").transform.localPosition.y, 1);
 			Assert.True(Active("_particalList0"));
 			Play.Do("wait 3");
 			Assert.True(Play.Logged("sound play s209_ready1") && Play.Logged("sound play s209_fire1") && Play.Logged("sound play s209_ready3"));
@@ -134,7 +136,10 @@ namespace Tests
 			Assert.Null(GameObject.Find("_particalList0"));
 			Assert.True(Active("_particalList4"));
 
-			Play.Do("wait 7", "click go_Replay", "wait 4");
+			Play.Do("wait 7");
+			Assert.True(Active("btnPanel/mask"));
+			Assert.Equal(0, Play.Find("btnPanel").transform.localPosition.y, 1);
+			Play.Do("click go_Replay", "wait 4");
 			Assert.Equal("game7", Application.loadedLevelName);
 			Assert.Equal(0, BoxScript.Count);
 			Assert.NotEmpty(Faces());

@@ -29,6 +29,10 @@ namespace Host
 			ff.tipS[0].SetActive(false);
 			// The machine's top is its trigger "up", which the stick is held in.
 			ff.machineTop = Same(ff.machineTop, ff.go_Machine.transform.FindChild("up").gameObject);
+			SceneData.Add<BoxCollider2D>(ff.machineTop).isTrigger = true;
+			// The animal's hand takes the stick by its trigger; a sprinkle sticks to the candy by its own.
+			SceneData.Add<BoxCollider2D>(ff.hand.gameObject).isTrigger = true;
+			Prefab<BoxCollider>("Prefabs/game2/snow");
 			ff.prefab_BottleUse = Same(ff.prefab_BottleUse, Resources.Load("Prefabs/game2/bottleUse"));
 			ff.prefab_StickUse_Sphere = Same(ff.prefab_StickUse_Sphere, Resources.Load("Prefabs/game2/stickUse_sphere"));
 			ff.prefab_StickUse_Capsule = Same(ff.prefab_StickUse_Capsule, Resources.Load("Prefabs/game2/stickUse_capsule"));

@@ -27,12 +27,15 @@ namespace Host
 				// The box the player meets is its frame, with the animal inside.
 				Object.DestroyImmediate(floor.go_Box);
 				floor.go_Box = floor.box.gameObject;
+				SceneData.Add<BoxCollider2D>(floor.go_Box).isTrigger = true;
 				floor.box.spriteName = "s207_frame";
 				floor.icon.transform.SetParent(floor.go_Box.transform, false);
 				floor.icon.gameObject.SetActive(false);
 			}
 			// The top, met after the last climb.
-			SceneData.NewObject("over", room.go_Floors.transform).transform.localPosition = new Vector3(0, 8 * 390, 0);
+			GameObject over = SceneData.NewObject("over", room.go_Floors.transform);
+			over.transform.localPosition = new Vector3(0, 8 * 390, 0);
+			SceneData.Add<BoxCollider2D>(over).isTrigger = true;
 			for (int i = 1; i <= 8; i++)
 			{
 				// A star pops in; the end of its tween plays the star particle.
