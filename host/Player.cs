@@ -172,10 +172,16 @@ namespace Host
 			// The other's own colliders: one of each kind meets, and none is made here.
 			Collider c3 = other.GetComponents<Collider>().FirstOrDefault();
 			Collider2D c2 = other.GetComponents<Collider2D>().FirstOrDefault();
-			if (c3 != null) self.SendMessage("OnTriggerEnter", c3);
-			if (c2 != null) self.SendMessage("OnTriggerEnter2D", c2);
-			if (c3 != null) self.SendMessage("OnCollisionEnter", new Collision { collider = c3 });
-			if (c2 != null) self.SendMessage("OnCollisionEnter2D", new Collision2D { collider = c2 });
+			if (c3 != null)
+			{
+				self.SendMessage("OnTriggerEnter", c3);
+				self.SendMessage("OnCollisionEnter", new Collision { collider = c3 });
+			}
+			if (c2 != null)
+			{
+				self.SendMessage("OnTriggerEnter2D", c2);
+				self.SendMessage("OnCollisionEnter2D", new Collision2D { collider = c2 });
+			}
 		}
 
 		static void Show(GameObject go, string indent)

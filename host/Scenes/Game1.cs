@@ -74,9 +74,7 @@ namespace Host
 				marks[i].SetActive(false);
 			}
 
-			// The end panel waits above the screen and slides down into view.
-			c.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
-			c.btnPanel.mask.gameObject.SetActive(false);
+			EndPanel(c.btnPanel);
 
 			TweenPosition drop = Prefab<TweenPosition>("item_animation_0");
 			drop.from = new Vector3(0, 60, 0);

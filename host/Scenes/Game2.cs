@@ -40,9 +40,7 @@ namespace Host
 			ff.prefab_Snow = Same(ff.prefab_Snow, Resources.Load("Prefabs/game2/snow"));
 			ff.prefab_Powder = Same(ff.prefab_Powder, Resources.Load("Prefabs/game2/powder"));
 			ff.handTip.res_Hand = Same(ff.handTip.res_Hand, Hand());
-			// The end panel waits above the screen and drops 800 into view; its mask shows with it.
-			ff.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
-			ff.btnPanel.mask.gameObject.SetActive(false);
+			EndPanel(ff.btnPanel);
 		}
 
 		/// <summary>A rack's item hanging below its anchor.</summary>

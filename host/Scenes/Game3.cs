@@ -71,8 +71,7 @@ namespace Host
 			vm.playerHand.transform.localPosition = new Vector3(90, 5, 0);
 			get.items.transform.localPosition = new Vector3(90, 800, 0);
 			get.trans_Bag = Swap(get.trans_Bag, wallet.bagIcon.transform);
-			vm.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
-			vm.btnPanel.mask.gameObject.SetActive(false);
+			EndPanel(vm.btnPanel);
 
 			// The component of the object, added the first time (prefab assets outlive scenes).
 			T Part<T>(GameObject go) where T : Component

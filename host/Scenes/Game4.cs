@@ -19,8 +19,7 @@ namespace Host
 
 			Juice juice = Script<Juice>();
 			juice.handTip.res_Hand = Same(juice.handTip.res_Hand, Hand());
-			juice.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
-			juice.btnPanel.mask.gameObject.SetActive(false);
+			EndPanel(juice.btnPanel);
 			// Colours: clicks wait for the items to drop in; a done badge shows once its drink is made.
 			Transform colours = juice.go_ChoosePanel.transform.FindChild("grid");
 			for (int i = 0; i < 4; i++)

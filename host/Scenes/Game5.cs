@@ -44,9 +44,7 @@ namespace Host
 				pop.duration = 0.5f;
 			}
 			room.go_WinLight.SetActive(false);
-			// The panel waits 800 above the screen and slides down onto it behind its mask.
-			room.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
-			room.btnPanel.mask.gameObject.SetActive(false);
+			EndPanel(room.btnPanel);
 		}
 	}
 }

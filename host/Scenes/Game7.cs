@@ -38,8 +38,7 @@ namespace Host
 			Path("BoxPath3", 0, 0, 3, -3, 5, -7);
 			Path("BoxPath4", 0, 0, -2, -3, -2.5f, -7);
 			box._s209_hand_helper.SetActive(false);
-			box.btnPanel.transform.localPosition = new Vector3(0, 800, 0);
-			box.btnPanel.mask.gameObject.SetActive(false);
+			EndPanel(box.btnPanel);
 			box._s209_lizi_newLevel.SetActive(false);
 			box._boxObject.SetActive(false);
 

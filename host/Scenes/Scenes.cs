@@ -53,6 +53,13 @@ namespace Host
 			return Prefab<HandItem>("Prefabs/hand").gameObject;
 		}
 
+		/// <summary>The replay/return panel: BtnPanel.ShowPanel slides it 800 down onto the screen, so it waits 800 above with its mask hidden.</summary>
+		static void EndPanel(BtnPanel panel)
+		{
+			panel.transform.localPosition = new Vector3(0, 800, 0);
+			panel.mask.gameObject.SetActive(false);
+		}
+
 		/// <summary>The inspector's On Finished of a tween: a method of a script, called by name.</summary>
 		static T OnFinished<T>(T tween, MonoBehaviour target, string method) where T : UITweener
 		{
