@@ -91,7 +91,8 @@ namespace Host
 					Engine.Step();
 					return true;
 				case "touch":
-					Touch(Hit(Arg(w, 1)), Hit(Arg(w, 2)));
+				case "part":
+					Touch(Hit(Arg(w, 1)), Hit(Arg(w, 2)), w[0] == "touch" ? "Enter" : "Exit");
 					Engine.Step();
 					return true;
 				case "pointer":
@@ -160,13 +161,13 @@ namespace Host
 		}
 		static GameObject mouseDown;
 
-		/// <summary>Two objects meet: each one's scripts get the contact with the other's collider.</summary>
-		static void Touch(GameObject a, GameObject b)
+		/// <summary>Two objects meet ("Enter") or part ("Exit"): each one's scripts get the contact with the other's collider.</summary>
+		static void Touch(GameObject a, GameObject b, string phase)
 		{
-			Contact(a, b);
-			Contact(b, a);
+			Contact(a, b, phase);
+			Contact(b, a, phase);
 		}
-		static void Contact(GameObject self, GameObject other)
+		static void Contact(GameObject self, GameObject other, string phase)
 		{
 			if (!self.activeInHierarchy) return;
 			// The other's own colliders: one of each kind meets, and none is made here.
@@ -174,13 +175,13 @@ namespace Host
 			Collider2D c2 = other.GetComponents<Collider2D>().FirstOrDefault();
 			if (c3 != null)
 			{
-				self.SendMessage("OnTriggerEnter", c3);
-				self.SendMessage("OnCollisionEnter", new Collision { collider = c3 });
+				self.SendMessage("OnTrigger" + phase, c3);
+				self.SendMessage("OnCollision" + phase, new Collision { collider = c3 });
 			}
 			if (c2 != null)
 			{
-				self.SendMessage("OnTriggerEnter2D", c2);
-				self.SendMessage("OnCollisionEnter2D", new Collision2D { collider = c2 });
+				self.SendMessage("OnTrigger" + phase + "2D", c2);
+				self.SendMessage("OnCollision" + phase + "2D", new Collision2D { collider = c2 });
 			}
 		}
 
