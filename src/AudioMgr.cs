@@ -98,7 +98,7 @@ public class AudioMgr
 			{
 				source.clip = clip;
 			}
-			// Loop is not set here, so a reused source keeps its previous loop setting.
+			source.loop = false;
 			source.volume = 1;
 			source.rolloffMode = UnityEngine.AudioRolloffMode.Linear;
 			source.Play();

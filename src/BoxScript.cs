@@ -912,7 +912,7 @@ public class BoxScript : MonoBehaviour
         }
 
         // Degrees to radians: 90 becomes about 1.57.
-        angle = angle * 0.017444445f; // 角度转弧度
+        angle = angle * 0.017453292f; // 角度转弧度
         quate.w = quate.x = quate.y = quate.z = 0;
         // 求解模
         float module = angleX * angleX + angleY * angleY + angleZ * angleZ;
@@ -939,8 +939,7 @@ public class BoxScript : MonoBehaviour
         quate.w = weidou;
         quate.x = xuandan * angleX;
         quate.y = xuandan * angleY;
-        // z is always 0 here, whatever angleZ is.
-        quate.z = 0;
+        quate.z = xuandan * angleZ;
         {
             if (IsAnimation)
             {

@@ -12,8 +12,7 @@ public class CameraFitSize : MonoBehaviour
 	void Awake()
 	{
 		
-		// Toggles, not sets; each Awake flips the fullscreen state.
-		Screen.fullScreen = !Screen.fullScreen;	//  auto fit fullscreen size
+		Screen.fullScreen = true;	//  auto fit fullscreen size
 
 		layerMoveX=0f;
 		

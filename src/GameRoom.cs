@@ -101,8 +101,6 @@ public class GameRoom : MonoBehaviour {
     private void InitPlayer()
     {
         string path = GameResourcePath.str_GameRoomPlayerPath;
-        // The player type is forced to Cat here, so the switch below always takes the Cat branch.
-        MainGameMgr.Instance().playerType = PlayerType.Cat;
         switch (MainGameMgr.Instance().playerType)
         {
             case PlayerType.Donut:

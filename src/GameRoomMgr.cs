@@ -77,8 +77,8 @@ public class GameRoomMgr {
 
 	/// <summary>
 	/// Returns three candidate names that should include the current floor's animal name. Below
-	/// floor 3 they come from three different animal types; floors 3 to 8 use three different names
-	/// of the current type; from floor 9 on, no candidates are added here.
+	/// floor 3 they come from three different animal types; floors 3 to 9 use three different names
+	/// of the current type.
 	/// </summary>
 	public List<string> GetAnimalNamesWithFloor(int aFloor)
 	{
@@ -119,7 +119,7 @@ public class GameRoomMgr {
 				}
 			}
 		}
-		else if(aFloor<9)
+		else if(aFloor<=9)
 		{
 			List<string> ls1 = GetCurrentAnimalNames();
 			// Only indices 0 to 2 are drawn, so each type's list needs at least three names. The

@@ -26,10 +26,10 @@ public class LightItem : UIDragObject {
         trans = transform;
         // fristPos is where the star starts out. defaultPos is the same point moved down to local
         // y -450. Both are stored in world space for MoveTowards.
-        fristPos = trans.TransformPoint(trans.localPosition);
+        fristPos = trans.parent.TransformPoint(trans.localPosition);
         defaultPos = trans.localPosition;
         defaultPos.y = defaultPosY;
-        defaultPos = trans.TransformPoint(defaultPos);
+        defaultPos = trans.parent.TransformPoint(defaultPos);
 
         // The type is kept between 1 and 10 for the sprite name: 10 gives "s204_zhuangshi_0010"
         // and 3 gives "s204_zhuangshi_0003". The stored type is not clamped.

@@ -228,7 +228,7 @@ public class Marquee : MonoBehaviour {
 				}else{
 					flag++;
 				}
-			}else if(ve3.x>0||ve3.x<-20){
+			}else{
 				sprite.transform.Translate(Vector3.left*Time.deltaTime*1);
 			}
 		} else{

@@ -114,12 +114,9 @@ public class StickUse : UIDragObject
 		{
 			isWorking = false;
 		}
-		else
+		if(sound!=null)
 		{
-			if(sound!=null)
-			{
-				sound.Stop();
-			}
+			sound.Stop();
 		}
 	}
 	

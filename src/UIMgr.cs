@@ -18,7 +18,7 @@ public class UIMgr {
 	public GameObject OpenUI(UI_WINDOW window)
 	{
 		GameObject go = null;
-		dict_Window.TryGetValue(UI_WINDOW.VendingMachine,out go);
+		dict_Window.TryGetValue(window,out go);
 		if(go != null)
 		{
 			go.SetActive(true);
@@ -36,7 +36,7 @@ public class UIMgr {
 	public void CloseUI(UI_WINDOW window,bool needDestroy)
 	{
 		GameObject go = null;
-		dict_Window.TryGetValue(UI_WINDOW.VendingMachine,out go);
+		dict_Window.TryGetValue(window,out go);
 		if(go != null)
 		{
 			if(needDestroy)

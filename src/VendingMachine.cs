@@ -422,9 +422,9 @@ public class VendingMachine : MonoBehaviour
 	void ItemOut(ItemOutput e)
 	{
 		// The items from the last purchase are cleared before the new one is shown.
-		foreach(Transform item in getItemAni.items.transform)
+		for(int i = getItemAni.items.transform.childCount - 1;i >= 0;i--)
 		{
-			DestroyImmediate(item.gameObject);
+			DestroyImmediate(getItemAni.items.transform.GetChild(i).gameObject);
 		}
 		wallet.Play(false);
 		string sprite = UIMgr.GetShopItemSpriteNameWithType(VendingMachineMgr.Instance().chooseItem);

@@ -74,9 +74,8 @@ public class tuzhuai : MonoBehaviour {
             }
 
         }
-        // True only in the frame the button comes up, so a release seen a step late never drops
-        // the match.
-        if (Input.GetMouseButtonUp(0))
+        // The loop ends once the button is up, even when the release came a frame before this step.
+        if (!Input.GetMouseButton(0))
         {
             // Adds gravity so the dropped match falls, then it is removed 2.5 s later.
             gameObject.AddComponent<Rigidbody>();

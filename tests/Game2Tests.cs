@@ -101,11 +101,21 @@ namespace Tests
 			Play.Do("touch " + Stick().name + " up", "drag " + Stick().name + " 540 420");
 			Assert.True(Play.Logged("sound play s204_zhendong1 (loop)"));
 			Assert.InRange(candy.localScale.x, 0.04f, 0.06f);
+			// Out of the top the hum stops and the candy no longer grows.
+			Play.Do("part " + Stick().name + " up", "drag " + Stick().name + " 500 400");
+			Assert.True(Play.Logged("sound stop s204_zhendong1"));
+			Assert.InRange(candy.localScale.x, 0.04f, 0.06f);
+			Play.Clear();
 			Spin();
 			Assert.True(Play.Logged("sound stop s204_zhendong1"));
 			Assert.InRange(candy.localScale.x, 1.49f, 1.51f);
 			Assert.True(FairyFlossMgr.Instance().makeOk);
 			Assert.True(Object.FindObjectsOfType<LightItem>().All(s => s.GetComponent<Collider2D>().enabled));
+			// A star comes straight down from where it waited, toward its slot at y -450.
+			Transform star = Play.Find("lightItem0").transform;
+			Play.Do("wait 1");
+			Assert.Equal(-400, star.localPosition.x, 2);
+			Assert.InRange(star.localPosition.y, -449, -301);
 			Play.NoErrors();
 		}
 

@@ -6,7 +6,8 @@ namespace Tests
 	/// <summary>game5, the game room, on locked floor 4: entered behind the lock as the store says paid.</summary>
 	public class Game5Tests
 	{
-		const string Cat = "gameRoom_Cat(Clone)";
+		/// <summary>The player in the room: the animal that the session chose.</summary>
+		static string Animal { get { return "gameRoom_" + MainGameMgr.Instance().playerType + "(Clone)"; } }
 
 		static void Enter()
 		{
@@ -19,7 +20,7 @@ namespace Tests
 			Play.Do("click moneyS0", "wait 4.1");
 		}
 
-		static Transform Player { get { return Play.Find(Cat).transform; } }
+		static Transform Player { get { return Play.Find(Animal).transform; } }
 		static Transform Floors { get { return Play.Find("go_Floors").transform; } }
 
 		static void WalkToMiddle()
@@ -48,13 +49,15 @@ namespace Tests
 		static void Meet(int floor)
 		{
 			WalkToMiddle();
-			Play.Do("touch " + Cat + " go_Floors/" + floor + "/box", "wait 2.5");
+			Play.Do("touch " + Animal + " go_Floors/" + floor + "/box", "wait 2.5");
 		}
 
 		[Fact]
 		public void TheRightCoinFliesIntoTheSlotAndStartsTheRoomAWrongOneIsRefused()
 		{
 			Enter();
+			PlayerType animal = MainGameMgr.Instance().playerType;
+			Assert.NotEqual(PlayerType.Cat, animal);
 			GameObject room = Play.Find("gameRoom");
 			Play.Do("click moneyS1");
 			Assert.True(Play.Logged("sound play s207_wrong"));
@@ -72,7 +75,9 @@ namespace Tests
 			Assert.False(Play.Find("MachineUI").activeSelf);
 			Assert.True(Play.Logged("umeng PageBegin gamecentre1"));
 			Play.Do("wait 1.5");
-			Assert.True(Play.Logged("sound play s207_walk (loop)") && Play.Logged("anim " + Cat + " trigger walk"));
+			Assert.True(Play.Logged("sound play s207_walk (loop)") && Play.Logged("anim " + Animal + " trigger walk"));
+			Assert.Equal(animal, MainGameMgr.Instance().playerType);
+			Assert.Equal("gameRoom_" + animal + "(Clone)", Play.Find("go_Screen").transform.GetComponentInChildren<GameRoomPlayer>().name);
 			Play.NoErrors();
 		}
 
@@ -83,15 +88,19 @@ namespace Tests
 			InsertCoin();
 			Assert.Equal("s207_light_blue", Sprite("trans_Left/light00"));
 			WalkToMiddle();
-			Play.Do("touch " + Cat + " go_Floors/1/box", "wait 1.6", "click animalBtnS0");
+			Play.Do("touch " + Animal + " go_Floors/1/box", "wait 1.6", "click animalBtnS0");
 			Assert.True(Play.Logged("animalBtnS0 does not take the tap (its collider is off)"));
 			Play.Do("wait 0.9");
-			Assert.True(Play.Logged("anim " + Cat + " trigger wait") && Play.Logged("sound stop s207_walk") && Play.Logged("sound play s207_question"));
+			Assert.True(Play.Logged("anim " + Animal + " trigger wait") && Play.Logged("sound stop s207_walk") && Play.Logged("sound play s207_question"));
 			Assert.Equal(3, Play.Count("sound play s207_showpictures"));
-			// The open box's collider is off: the cat's second touch is refused and opens nothing.
+			// Floor 9, the top that a floor may take, offers three names of its animal's kind too.
+			System.Collections.Generic.List<string> names = GameRoomMgr.Instance().GetAnimalNamesWithFloor(9);
+			Assert.Equal(3, names.Count);
+			Assert.Contains(GameRoomMgr.Instance().curGameRoomFloor.GetAnimalName(), names);
+			// The open box's collider is off: the player's second touch is refused and opens nothing.
 			Play.Clear();
-			Play.Do("touch " + Cat + " go_Floors/1/box", "wait 1.6");
-			Assert.Equal(new[] { "> touch " + Cat + " go_Floors/1/box", "go_Floors/1/box does not take the tap (its collider is off)", "> wait 1.6" }, Engine.Lines);
+			Play.Do("touch " + Animal + " go_Floors/1/box", "wait 1.6");
+			Assert.Equal(new[] { "> touch " + Animal + " go_Floors/1/box", "go_Floors/1/box does not take the tap (its collider is off)", "> wait 1.6" }, Engine.Lines);
 			Play.Clear();
 			Pick(1, false);
 			Assert.Equal(2, Engine.Lines.Count);
@@ -105,11 +114,11 @@ namespace Tests
 			Assert.True(star.activeSelf && !Play.Find("star2").activeSelf);
 			Assert.True(Play.Find("starEffect").GetComponent<ParticleSystem>().isPlaying);
 			Assert.Equal(star.transform.position, Play.Find("starEffect").transform.position);
-			Assert.False(Play.Logged("anim " + Cat + " trigger walk"));
+			Assert.False(Play.Logged("anim " + Animal + " trigger walk"));
 			Play.Do("wait 0.5");
-			Assert.True(Play.Logged("anim " + Cat + " trigger walk") && Play.Logged("sound play s207_walk (loop)"));
+			Assert.True(Play.Logged("anim " + Animal + " trigger walk") && Play.Logged("sound play s207_walk (loop)"));
 			ClimbTo(1);
-			Assert.True(Play.Logged("sound play s207_climb") && Play.Logged("anim " + Cat + " trigger climbup"));
+			Assert.True(Play.Logged("sound play s207_climb") && Play.Logged("anim " + Animal + " trigger climbup"));
 			Assert.Equal(-390, Floors.localPosition.y, 2);
 			Assert.Equal("s207_light_blue", Sprite("trans_Left/light00"));
 			Play.NoErrors();
@@ -134,8 +143,8 @@ namespace Tests
 			Assert.False(Play.Find("go_WinLight").activeSelf);
 			Play.Clear();
 			WalkToMiddle();
-			Play.Do("touch " + Cat + " over");
-			Assert.True(Play.Logged("sound stop s207_walk") && Play.Logged("sound play s207_speak_rabbit_cheer") && Play.Logged("anim " + Cat + " trigger cheer"));
+			Play.Do("touch " + Animal + " over");
+			Assert.True(Play.Logged("sound stop s207_walk") && Play.Logged("sound play s207_speak_rabbit_cheer") && Play.Logged("anim " + Animal + " trigger cheer"));
 			Assert.True(Play.Find("go_WinLight").activeSelf && Play.Find("btnPanel").activeSelf);
 			Assert.False(Play.Find("btnPanel/mask").activeSelf);
 			Play.Do("wait 2.6");

@@ -50,6 +50,9 @@ namespace Tests
 		{
 			Enter();
 			Assert.Equal(1, Play.Count("sound play s209_boxin"));
+			// A quarter turn about z: half of it in z and in w.
+			Quaternion q = BoxScript.ChangeRotation(Play.Find("BoxScript"), 0, 0, 2, 90, false, 0);
+			Assert.Equal(new[] { 0f, 0f, 0.7071f, 0.7071f }, new[] { q.x, q.y, q.z, q.w }, (a, b) => Mathf.Abs(a - b) < 1e-3f);
 			Assert.True(Active("_s209_hand_helper"));
 			Play.Do("mouse enter Huochai");
 			Assert.True(Play.Logged("Huochai does not take the tap (its collider is off)"));

@@ -20,8 +20,10 @@ namespace Tests
 		{
 			Empty();
 			SceneData.NewObject("lightS", null);
-			SceneData.Add<Marquee>(SceneData.NewObject("Marquee", null));
+			Marquee marquee = SceneData.Add<Marquee>(SceneData.NewObject("Marquee", null));
 			Engine.Run(1);
+			// The picture drifts left from the middle, a unit a second.
+			Assert.InRange(marquee.sprite.transform.localPosition.x, -1.05f, -0.9f);
 			Assert.Equal("s207_light_yellow", Sprite("light_left/light00"));
 			Assert.Equal("s207_light_blue", Sprite("light_left/light01"));
 			Play.Do("click btn", "wait 0.34");
@@ -75,10 +77,11 @@ namespace Tests
 			Empty();
 			int w = Screen.width, h = Screen.height;
 			bool full = Screen.fullScreen;
-			Screen.width = 1024; Screen.height = 576;
+			Screen.width = 1024; Screen.height = 576; Screen.fullScreen = true;
 			try
 			{
 				CameraFitSize fit = SceneData.Add<CameraFitSize>(SceneData.NewObject("CameraFitSize", null));
+				Assert.True(Screen.fullScreen);
 				Assert.Equal(1.3f, fit.bg.transform.localScale.x, 3);
 				Assert.Equal(1.7333f, fit.bg.transform.localScale.y, 3);
 				Assert.Equal(3.3333f, fit.gameLayer.transform.localPosition.y, 3);

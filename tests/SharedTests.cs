@@ -26,6 +26,9 @@ namespace Tests
 			audio.Play("s202_liftdown", AudioMgr.SOUND_TYPE.OtherSound, true);
 			audio.Stop(AudioMgr.SOUND_TYPE.OtherSound);
 			Assert.False(lift.isPlaying);
+			// A clip played by itself takes an idle source and plays once, whatever looped there before.
+			audio.Play(lift.clip);
+			Assert.True(lift.isPlaying && !lift.loop);
 			audio.Stop(AudioMgr.SOUND_TYPE.BackgroundMusic);
 			Assert.True(Play.Logged("sound stop s202_liftup"));
 			audio.DestroyAll();
