@@ -139,12 +139,12 @@ public class BoxScript : MonoBehaviour
         // Counts down because destroying children would shift indices while looping upward.
         for (int k = (transform.gameObject.transform.childCount - 1); k >= 0; k--)
         {
-            if (((transform.gameObject.transform.GetChild(k) as Transform).gameObject).name.Contains("Clone"))
+            if (transform.gameObject.transform.GetChild(k).gameObject.name.Contains("Clone"))
             {
                 // In the last round the spawned faces are kept in place.
                 if (Count != 4)
                 {
-                    Destroy((transform.gameObject.transform.GetChild(k) as Transform).gameObject);
+                    Destroy(transform.gameObject.transform.GetChild(k).gameObject);
                 }
             }
         }
@@ -912,7 +912,7 @@ public class BoxScript : MonoBehaviour
         }
 
         // Degrees to radians: 90 becomes about 1.57.
-        angle = angle * 0.017453292f; // 角度转弧度
+        angle = angle * Mathf.Deg2Rad; // 角度转弧度
         quate.w = quate.x = quate.y = quate.z = 0;
         // 求解模
         float module = angleX * angleX + angleY * angleY + angleZ * angleZ;
@@ -953,8 +953,8 @@ public class BoxScript : MonoBehaviour
     {
         // The resource name comes from MainGameMgr; the result is placed at the origin with unit
         // scale and no rotation.
-        GameObject parent1Object = Resources.Load(MainGameMgr.Instance().GetGameOverPlayerResourecName()) as GameObject; //player name
-        GameObject gameOverPlayerObj = (GameObject) Instantiate(parent1Object);
+        GameObject playerPrefab = Resources.Load(MainGameMgr.Instance().GetGameOverPlayerResourecName()) as GameObject; //player name
+        GameObject gameOverPlayerObj = Instantiate(playerPrefab);
         GameOverPlayerController gameOverPlayerController = gameOverPlayerObj.GetComponent<GameOverPlayerController>();
 
         gameOverPlayerObj.transform.localPosition = Vector3.zero;
