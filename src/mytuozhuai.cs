@@ -41,8 +41,7 @@ public class mytuozhuai : MonoBehaviour
             foreach (Transform child in transform)
             {
                 _childList.Add(child);
-                GameObject _obj1 = child.gameObject;
-                SpriteRenderer _sprite1 = _obj1.GetComponent<SpriteRenderer>();
+                SpriteRenderer _sprite1 = child.gameObject.GetComponent<SpriteRenderer>();
                 // Assumes every child has a SpriteRenderer; a child without one throws here.
                 _sprite1.sortingOrder += 10;
             }
@@ -53,8 +52,7 @@ public class mytuozhuai : MonoBehaviour
             foreach (Transform child in transform)
             {
                 _childList.Add(child);
-                GameObject _obj1 = child.gameObject;
-                SpriteRenderer _sprite1 = _obj1.GetComponent<SpriteRenderer>();
+                SpriteRenderer _sprite1 = child.gameObject.GetComponent<SpriteRenderer>();
                 _sprite1.sortingOrder -= 10;
             }
         }
