@@ -302,13 +302,13 @@ public class FairyFloss : MonoBehaviour {
         {
             int tmpType = lightUse.GetSnowType();
 
-            List<string> tmpV1 = FairyFlossMgr.Instance().GetSnowNames(tmpType);
+            List<string> snowNames = FairyFlossMgr.Instance().GetSnowNames(tmpType);
 
             GameObject tmpGO = GetSnowFormPool();
-            UISprite star = tmpGO.GetComponent<UISprite>();
-            star.depth = 3;
-            int tmpIndex = Random.Range(0, tmpV1.Count);
-            star.spriteName = tmpV1[tmpIndex];
+            UISprite snowSprite = tmpGO.GetComponent<UISprite>();
+            snowSprite.depth = 3;
+            int tmpIndex = Random.Range(0, snowNames.Count);
+            snowSprite.spriteName = snowNames[tmpIndex];
             Vector3 pos = lightUse.transform.localPosition;
             // The sprinkle appears up to 70 units to either side of the star and 100 units above
             // it. The z value is pushed back by 4 times the sideways offset, so an offset of 50
@@ -322,8 +322,8 @@ public class FairyFloss : MonoBehaviour {
             pos.z = pos.z - Mathf.Abs(offset * 4);
             tmpGO.transform.localPosition = pos;
             tmpGO.SetActive(true);
-            star.MakePixelPerfect();
-            star.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+            snowSprite.MakePixelPerfect();
+            snowSprite.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
         }
 
         // Above 70 live sprinkles, the oldest 20 go back to the pool. This keeps the batch from
@@ -554,9 +554,9 @@ public class FairyFloss : MonoBehaviour {
     private void CreatStickUse(Vector3 pos, StickColor aType)
     {
         //创建不同形状
-        int t = Random.Range(1, 4);
+        int shape = Random.Range(1, 4);
         GameObject stickUseGO = null;
-        switch (t)
+        switch (shape)
         {
             case 1:
                 stickUseGO = NGUITools.AddChild(UICamera.mainCamera.gameObject, prefab_StickUse_Sphere);
@@ -580,7 +580,7 @@ public class FairyFloss : MonoBehaviour {
         stickUse = stickUseGO.GetComponent<StickUse>();
         if (stickUse != null)
         {
-            stickUse.Init(aType, 0f, this, t);
+            stickUse.Init(aType, 0f, this, shape);
             stickUse.PlayTsAni();
         }
     }
@@ -612,19 +612,19 @@ public class FairyFloss : MonoBehaviour {
     {
         // Builds the numbers 1 to 10 and draws without putting them back, so the 5 stars get 5
         // different sprinkle types.
-        List<int> list = new List<int>();
+        List<int> snowTypes = new List<int>();
         for (int i = 1; i < 11; i++)
         {
-            list.Add(i);
+            snowTypes.Add(i);
         }
 
         for (int i = 0; i < lightS.Length; i++)
         {
             lightS[i] = go_LightS.transform.FindChild("lightItem" + i).GetComponent<LightItem>();
 
-            int num = UnityEngine.Random.Range(0, list.Count);
-            lightS[i].Init(list[num]);
-            list.RemoveAt(num);
+            int index = UnityEngine.Random.Range(0, snowTypes.Count);
+            lightS[i].Init(snowTypes[index]);
+            snowTypes.RemoveAt(index);
         }
     }
 
