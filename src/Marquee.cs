@@ -29,11 +29,11 @@ public class Marquee : MonoBehaviour {
 	private float by;//背景图y轴
 
 	/// <summary>
-	/// flag1 stays 1 until the button is clicked, so the lights only run after that click.
+	/// notClicked stays 1 until the button is clicked, so the lights only run after that click.
 	/// </summary>
-	private int flag1 = 1;
+	private int notClicked = 1;
 
-	private int flag = 1;
+	private int stage = 1;
 
 	/// <summary>
 	/// This only decreases and is reset in RunLight. It never gates a step, so RunLight runs every
@@ -54,16 +54,14 @@ public class Marquee : MonoBehaviour {
 
 		UIEventListener.Get (btn).onClick = BtnClick;
 
-		Vector3 ve3 = bg.transform.localPosition;
-
-		by = ve3.y;
+		by = bg.transform.localPosition.y;
 	}
 	/// <summary>
 	/// 按钮点击.
 	/// </summary>
 	/// <param name="btn">Btn.</param>
 	void BtnClick(GameObject btn){
-		flag1 = 0;
+		notClicked = 0;
 
 		if (lightIsRun) {
 			return;
@@ -84,7 +82,7 @@ public class Marquee : MonoBehaviour {
 			return;
 		}
 		runTime-=Time.deltaTime;
-				if(flag1==0){
+				if(notClicked==0){
 							RunLight();
 				}
 	}
@@ -166,7 +164,7 @@ public class Marquee : MonoBehaviour {
 		}	
 
 		SetLightDefault ();
-		// lightIsRun is true from the start, but nothing runs until flag1 becomes 0.
+		// lightIsRun is true from the start, but nothing runs until notClicked becomes 0.
 		lightIsRun = true;
 	}
 	/// <summary>
@@ -210,42 +208,42 @@ public class Marquee : MonoBehaviour {
 	}
 
 	void move(){
-		// Odd values of flag move the sprite left and then step the background down 489 per stage.
-		// Even values move it right. flag++ switches direction.
-		if (flag == 1||flag%2!=0) {
+		// Odd values of stage move the sprite left and then step the background down 489 per stage.
+		// Even values move it right. stage++ switches direction.
+		if (stage == 1||stage%2!=0) {
 			
-			Vector3 ve3=sprite.transform.localPosition;
-			bh=ve3.x;
-			if(ve3.x<-260){
+			Vector3 spritePos=sprite.transform.localPosition;
+			bh=spritePos.x;
+			if(spritePos.x<-260){
 				
-				Vector3 ve31=bg.transform.localPosition;
-				// Target y for this stage: by minus 489 times flag. For example, with flag 2 it is
+				Vector3 bgPos=bg.transform.localPosition;
+				// Target y for this stage: by minus 489 times stage. For example, with stage 2 it is
 				// by minus 978.
-				float y=by-489*flag;
-				if(ve31.y>y){
-					print(ve31.y);
+				float y=by-489*stage;
+				if(bgPos.y>y){
+					print(bgPos.y);
 					bg.transform.Translate(Vector3.down*Time.deltaTime*1);
 				}else{
-					flag++;
+					stage++;
 				}
 			}else{
 				sprite.transform.Translate(Vector3.left*Time.deltaTime*1);
 			}
 		} else{
-			Vector3 ve3=sprite.transform.localPosition;
-			bh=ve3.x;
-			if(ve3.x>380){
+			Vector3 spritePos=sprite.transform.localPosition;
+			bh=spritePos.x;
+			if(spritePos.x>380){
 				
-				Vector3 ve31=bg.transform.localPosition;
-				float y=by-489*flag;
-				if(ve31.y>y){
+				Vector3 bgPos=bg.transform.localPosition;
+				float y=by-489*stage;
+				if(bgPos.y>y){
 					// Below y -2955 the background stops scrolling during a rightward stage.
-					if(ve31.y<-2955){
+					if(bgPos.y<-2955){
 					}else{
 						bg.transform.Translate(Vector3.down*Time.deltaTime*1);
 					}
 				}else{
-					flag++;
+					stage++;
 				}
 			}else{
 				sprite.transform.Translate(Vector3.right*Time.deltaTime*1);
