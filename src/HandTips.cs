@@ -96,14 +96,13 @@ public class HandTips : MonoBehaviour {
     HandItem CreatOneWithPosition(Vector3 startPos)
     {
         // res_Hand must hold a HandItem, or Init fails on null.
-        GameObject item = GameObject.Instantiate(res_Hand) as GameObject;
+        GameObject item = GameObject.Instantiate(res_Hand);
         item.transform.parent = transform;
         // Puts it at the world position m_SelfPos, which the caller set to startPos just before.
         item.transform.position = m_SelfPos;
         item.transform.localScale = Vector3.one;
 
-        HandItem hi = item.GetComponent<HandItem>();
-        return hi;
+        return item.GetComponent<HandItem>();
     }
 
 	// Update is called once per frame
