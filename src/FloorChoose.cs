@@ -152,7 +152,7 @@ public class FloorChoose : MonoBehaviour
 
 		//特效
 		var playerPrefab = (GameObject)Resources.Load(FloorChooseMgr.Instance().GetFloorChoosePlayerResourecName());
-		var player = (GameObject)Instantiate(playerPrefab);
+		var player = Instantiate(playerPrefab);
 		playerAni = player.transform.GetComponentInChildren<Animator>();
 		player.transform.parent = go_Player.transform;
 		player.transform.localPosition = Vector3.zero;
