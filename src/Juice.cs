@@ -38,7 +38,7 @@ public class Juice : MonoBehaviour
 	/// <summary>
 	/// Counts handle moves that lower the z angle; the crank sound plays on every third such move.
 	/// </summary>
-	int int3 = 0;
+	int crankMoveCount = 0;
 
 	private float oldZ;
 	// Use this for initialization
@@ -182,11 +182,11 @@ public class Juice : MonoBehaviour
 
 		if(oldZ > go_Handle.transform.localEulerAngles.z)
 		{
-			int3++;
-			if(int3 == 3)
+			crankMoveCount++;
+			if(crankMoveCount == 3)
 			{
 				AudioMgr.Instance().Play("s206_work2", AudioMgr.SOUND_TYPE.OtherSound, false);
-				int3 = 0;
+				crankMoveCount = 0;
 			}
 
 			if(JuiceMgr.Instance().juiceEnable)
