@@ -386,7 +386,7 @@ public class Juice : MonoBehaviour
 			GameObject fruitAsset = Resources.Load("Prefabs/game4/dragFruit") as GameObject;
 			if(fruit0 == null)
 			{
-				fruit0 = (Instantiate(fruitAsset) as GameObject).GetComponent<UISprite>();
+				fruit0 = Instantiate(fruitAsset).GetComponent<UISprite>();
 				fruit0.transform.parent = stuGrid.FindChild("fruit0");
 				fruit0.transform.localPosition = Vector3.zero;
 				fruit0.depth = 4;
@@ -399,7 +399,7 @@ public class Juice : MonoBehaviour
 			UISprite fruit1 = stuGrid.FindChild("fruit1").GetComponentInChildren<UISprite>();
 			if(fruit1 == null)
 			{
-				fruit1 = (Instantiate(fruitAsset) as GameObject).GetComponent<UISprite>();
+				fruit1 = Instantiate(fruitAsset).GetComponent<UISprite>();
 				fruit1.transform.parent = stuGrid.FindChild("fruit1");
 				fruit1.transform.localPosition = Vector3.zero;
 				fruit1.depth = 4;
@@ -634,7 +634,7 @@ public class Juice : MonoBehaviour
 		tp_PlayerPos.Play();
 		
 		GameObject asset = Resources.Load( MainGameMgr.Instance().GetGameOverPlayerResourecName()) as GameObject;
-		GameObject go = GameObject.Instantiate(asset) as GameObject;
+		GameObject go = GameObject.Instantiate(asset);
 		GameOverPlayerController ctrl = go.GetComponent<GameOverPlayerController>();
 		go.transform.parent = tp_PlayerPos.transform;
 		go.transform.localPosition = Vector3.zero;
