@@ -184,7 +184,7 @@ public class VendingMachine : MonoBehaviour
 		for(int i = 0;i < 12;i++)
 		{
 			GameObject dragMoney = NGUITools.AddChild(moneyListGrid.gameObject,prefab_MoneyItem);
-			DragMoney shopItem = dragMoney.transform.FindChild("dragMoney").GetComponent<DragMoney>() as DragMoney;
+			DragMoney shopItem = dragMoney.transform.FindChild("dragMoney").GetComponent<DragMoney>();
 			// Prices run from 1 to 12.
 			shopItem.Init(i + 1);
 			list_DragMoney.Add(shopItem);
@@ -509,7 +509,7 @@ public class VendingMachine : MonoBehaviour
 		tp_PlayerPos.AddOnFinished(ShowPlayer);
 		tp_PlayerPos.Play();
 		GameObject go = Resources.Load(MainGameMgr.Instance().GetGameOverPlayerResourecName()) as GameObject;
-		GameObject goCopy = GameObject.Instantiate(go)as GameObject;
+		GameObject goCopy = GameObject.Instantiate(go);
 		GameOverPlayerController player = goCopy.GetComponent<GameOverPlayerController>();
 		goCopy.transform.parent = tp_PlayerPos.transform;
 		goCopy.transform.localPosition = Vector3.zero;
