@@ -184,10 +184,10 @@ public class VendingMachine : MonoBehaviour
 		for(int i = 0;i < 12;i++)
 		{
 			GameObject dragMoney = NGUITools.AddChild(moneyListGrid.gameObject,prefab_MoneyItem);
-			DragMoney shopItem = dragMoney.transform.FindChild("dragMoney").GetComponent<DragMoney>();
+			DragMoney moneyItem = dragMoney.transform.FindChild("dragMoney").GetComponent<DragMoney>();
 			// Prices run from 1 to 12.
-			shopItem.Init(i + 1);
-			list_DragMoney.Add(shopItem);
+			moneyItem.Init(i + 1);
+			list_DragMoney.Add(moneyItem);
 		}
 		moneyListGrid.repositionNow = true;
 	}
