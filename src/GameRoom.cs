@@ -118,8 +118,8 @@ public class GameRoom : MonoBehaviour {
         }
 
 
-        GameObject obj = Resources.Load(path) as GameObject;
-        GameObject g = Instantiate(obj) as GameObject;
+        GameObject prefab = Resources.Load(path) as GameObject;
+        GameObject g = Instantiate(prefab);
 
         if (g == null)
         {
