@@ -18,8 +18,8 @@ public class PowderWind : MonoBehaviour {
         {
             list_Powder.Add(transform.FindChild(i.ToString()).GetComponent<UISprite>());
             // The integer range excludes 4, so the sprite suffix is 1 to 3.
-            int num = UnityEngine.Random.Range(1, 4);
-            list_Powder[i].spriteName = "s204_tangli_0" + num;
+            int suffix = UnityEngine.Random.Range(1, 4);
+            list_Powder[i].spriteName = "s204_tangli_0" + suffix;
             list_Powder[i].MakePixelPerfect();
             list_Powder[i].transform.localScale = Vector3.zero;
             list_Powder[i].gameObject.SetActive(false);
@@ -67,12 +67,12 @@ public class PowderWind : MonoBehaviour {
     {
         // Picks a random piece that has not been shown yet and removes it from the list. Calling
         // this with list_Index empty throws, so callers can check GetIndexCount.
-        int num = UnityEngine.Random.Range(0, list_Index.Count);
-        int index = list_Index[num];
+        int pick = UnityEngine.Random.Range(0, list_Index.Count);
+        int index = list_Index[pick];
         list_Powder[index].color = FairyFlossMgr.Instance().GetCurrentBottleColorValue();
         list_Powder[index].gameObject.SetActive(true);
         TweenScale tc = TweenScale.Begin(list_Powder[index].gameObject, 0.2f, Vector3.one);
-        list_Index.RemoveAt(num);
+        list_Index.RemoveAt(pick);
 
         //播放糖粉环绕的声音
         AudioMgr.Instance().Play("s204_tangli" + UnityEngine.Random.Range(1,9), AudioMgr.SOUND_TYPE.OtherSound,false);
