@@ -22,7 +22,7 @@ public class StickUse : UIDragObject
 	
 	private AudioSource sound;
 
-	public void Init(StickColor aType,float aScale,FairyFloss manager,int trans)
+	public void Init(StickColor aType,float aScale,FairyFloss manager,int shape)
 	{
 		selfTrans = transform;
 		candyScript.Init(manager);
@@ -33,13 +33,13 @@ public class StickUse : UIDragObject
 		
 		if(FairyFlossMgr.Instance().currentColor!=BottleColor.Mutli)
 		{
-			candy.spriteName = "s204_manhuatang" + trans + "_1";
+			candy.spriteName = "s204_manhuatang" + shape + "_1";
 			candy.color = FairyFlossMgr.Instance().GetBottleColorValue(FairyFlossMgr.Instance().currentColor);
 			candyMask.gameObject.SetActive(true);
 		}
 		else
 		{
-			candy.spriteName = "s204_manhuatang4_" + trans;
+			candy.spriteName = "s204_manhuatang4_" + shape;
 			candy.color = Color.white;
 			candyMask.gameObject.SetActive(false);
 		}
