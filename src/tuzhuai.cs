@@ -11,7 +11,7 @@ public class tuzhuai : MonoBehaviour {
     Transform _trans;
     Vector3 _vec3MouseScreenSpace;
     Vector3 _vec3Offset;
-	    float f;
+	    float holdTime;
     void Start () {
         Rigidbody _rig = gameObject.GetComponent<Rigidbody>();
     }
@@ -54,9 +54,9 @@ public class tuzhuai : MonoBehaviour {
             }
             // Adds up the time held; after 3 seconds the animator flag follows whether state "Huo"
             // is playing.
-            f = f + Time.deltaTime;
+            holdTime = holdTime + Time.deltaTime;
             yield return new WaitForFixedUpdate();
-            if (f > 3f)
+            if (holdTime > 3f)
             {
                 Animator myAni = gameObject.GetComponent<Animator>();
                 AnimatorStateInfo astate = myAni.GetCurrentAnimatorStateInfo(0);
