@@ -60,18 +60,18 @@ public class InputMoneyEvent : MonoBehaviour {
     {
         // go_Half comes from Init, which must run before the tween ends.
         go_Half.SetActive(true);
-        Vector3 iv = transform.localPosition;
+        Vector3 targetPos = transform.localPosition;
         if (moneyValue != 1)
         {
-            iv.y += 200;
+            targetPos.y += 200;
             AudioMgr.Instance().Play("h9_touzhibi", AudioMgr.SOUND_TYPE.OtherSound, false);
         }
         else
         {
-            iv.x -= 200;
+            targetPos.x -= 200;
             AudioMgr.Instance().Play("h9_touyingbi", AudioMgr.SOUND_TYPE.OtherSound, false);
         }
-        TweenPosition tp = TweenPosition.Begin(gameObject, 0.3f, iv);
+        TweenPosition tp = TweenPosition.Begin(gameObject, 0.3f, targetPos);
         tp.delay = 0;
         // del is added first so the caller's callback runs before this object is destroyed; if
         // AddOnFinished was never called del is null.
