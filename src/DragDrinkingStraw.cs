@@ -34,10 +34,10 @@ public class DragDrinkingStraw : UIDragDropItem
 				name = "drinkingStraw";
 				gameObject.name = "drinkingStraw";
 			}
-			Transform temp = surface.transform.FindChild(name);
-			if(temp != null)
+			Transform existing = surface.transform.FindChild(name);
+			if(existing != null)
 			{
-				DestroyImmediate(temp.gameObject);
+				DestroyImmediate(existing.gameObject);
 			}
 			
 			icon.enabled = false;
