@@ -16,8 +16,8 @@ public class CameraFitSize : MonoBehaviour
 
 		layerMoveX=0f;
 		
-		float height = (float)Screen.height;
-		float curWidth = (float)Screen.width;
+		float height = Screen.height;
+		float curWidth = Screen.width;
 
 		curBgScaleY = 1.3f;
 		
