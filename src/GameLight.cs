@@ -5,7 +5,7 @@ public class GameLight : MonoBehaviour {
     public int lightColor;
     public UISprite icon;
 
-    private float a;
+    private float iconX;
 
     public void Init()
     {
@@ -43,11 +43,11 @@ public class GameLight : MonoBehaviour {
                 break;
         }
       
-        Vector3 lightVector1=icon.transform.localPosition;
+        Vector3 iconPos=icon.transform.localPosition;
 
 
-        a = lightVector1.x;
-        if (a > 1048)
+        iconX = iconPos.x;
+        if (iconX > 1048)
         {
             print(22);
             icon.transform.Translate(Vector3.up * Time.deltaTime* 1f);
