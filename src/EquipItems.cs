@@ -21,25 +21,25 @@ public class EquipItems : MonoBehaviour
 
 			if (eq == null) eq = gameObject.AddComponent<InvEquipment>();
 
-			int itemQuality = 12;
+			int qualityLevels = 12;
 			
 			// Equip each item
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
-				int itemIndex = itemIDs[i];
-				InvBaseItem bi = InvDatabase.FindByID(itemIndex);
+				int itemID = itemIDs[i];
+				InvBaseItem bi = InvDatabase.FindByID(itemID);
 
 				if (bi != null)
 				{
-					InvGameItem item = new InvGameItem(itemIndex, bi);
+					InvGameItem item = new InvGameItem(itemID, bi);
 					// The integer Random.Range excludes 12, so quality is 0 to 11.
-					item.quality = (InvGameItem.Quality)Random.Range(0, itemQuality);
+					item.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 					item.itemLevel = NGUITools.RandomRange(bi.minItemLevel, bi.maxItemLevel);
 					eq.Equip(item);
 				}
 				else
 				{
-					Debug.LogWarning("Can't resolve the item ID of " + itemIndex);
+					Debug.LogWarning("Can't resolve the item ID of " + itemID);
 				}
 			}
 		}

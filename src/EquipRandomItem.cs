@@ -23,13 +23,13 @@ public class EquipRandomItem : MonoBehaviour
 
 		if (items.Count == 0) return;
 
-		int itemQuality = 12;
+		int qualityLevels = 12;
 		
 		int itemIndex = UnityEngine.Random.Range(0, items.Count);
 		InvBaseItem bi = items[itemIndex];
 		InvGameItem item = new InvGameItem(itemIndex, bi);
 		// Quality is 0 to 11, since the upper bound is excluded.
-		item.quality = (InvGameItem.Quality)UnityEngine.Random.Range(0, itemQuality);
+		item.quality = (InvGameItem.Quality)UnityEngine.Random.Range(0, qualityLevels);
 		item.itemLevel = NGUITools.RandomRange(bi.minItemLevel, bi.maxItemLevel);
 
 		// Equip the item
