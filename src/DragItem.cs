@@ -40,8 +40,7 @@ public class DragItem : UIDragDropItem
             // filled slots when it handles it.
             EventMgr.Instance().Raise<PutItemOver>(PutItemOver.CreatNewObject());
             go_Item.transform.localScale = surface.transform.localScale;
-            Transform tran = go_Item.transform;
-           	tran.localPosition = new Vector3(0,20,0);
+            go_Item.transform.localPosition = new Vector3(0,20,0);
 			// The dragged icon is removed, so each item type can be placed in one slot only.
 			NGUITools.Destroy(gameObject);
 		}

@@ -36,8 +36,7 @@ public class DragMoney : UIDragDropItem
 			// this point.
 			EventMgr.Instance().Raise<PutMoneyOver>(PutMoneyOver.CreatNewObject());
             go_Price.transform.localScale = new Vector3(1,1,1);
-            Transform tran = go_Price.transform;
-            tran.localPosition = new Vector3(0,0,0);
+            go_Price.transform.localPosition = new Vector3(0,0,0);
             ma.EmptyPriceTag = false;
 
 			NGUITools.Destroy(gameObject);
