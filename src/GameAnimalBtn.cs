@@ -37,7 +37,7 @@ public class GameAnimalBtn : MonoBehaviour
 		
 		animal.transform.localScale = Vector3.zero;
 		animal.transform.localPosition = Vector3.zero;
-		var ts = TweenScale.Begin(animal.gameObject, 0.3f, animalScale);
+		TweenScale.Begin(animal.gameObject, 0.3f, animalScale);
 		
 
 		btnImage.spriteName = "s207_button";
