@@ -31,7 +31,7 @@ public class BoxScript : MonoBehaviour
     public List<GameObject> _fireLineList = new List<GameObject>();
     public List<GameObject> _particalList = new List<GameObject>();
     public static Boolean open = false;
-    private int h = 7;
+    private int facesLeft = 7;
     private float WaitTime = 0.8f;
 
     public static bool isStartDoFire;
@@ -519,8 +519,8 @@ public class BoxScript : MonoBehaviour
 
     /// <summary>
     /// Picks this round's faces and spawns each face with its matching background from the same
-    /// index k, so biaoqing and beijing must stay the same length and order. h is the upper bound
-    /// for k and drops by one with every removal.
+    /// index k, so biaoqing and beijing must stay the same length and order. facesLeft is the upper
+    /// bound for k and drops by one with every removal.
     /// </summary>
     public void RandomFG()
     {
@@ -634,9 +634,9 @@ public class BoxScript : MonoBehaviour
 
                 if (i == 1)
                 {
-                    // In this branch nothing is removed and h is unchanged, so the chosen face
+                    // In this branch nothing is removed and facesLeft is unchanged, so the chosen face
                     // stays in the pool for later rounds.
-                    int k = UnityEngine.Random.Range(0, h);
+                    int k = UnityEngine.Random.Range(0, facesLeft);
                     myGameObj = Instantiate(biaoqing[k]);
                     myGameObj.transform.parent = gameObject.transform;
                     myGameObj.transform.localScale = new Vector3(1, 1, 1);
@@ -654,7 +654,7 @@ public class BoxScript : MonoBehaviour
                 {
                     for (int j = 0; j < 2; j++)
                     {
-                        int k = UnityEngine.Random.Range(0, h);
+                        int k = UnityEngine.Random.Range(0, facesLeft);
                         if (j == 0)
                         {
                             GameObject bqbj = Instantiate(beijing[k]);
@@ -686,16 +686,16 @@ public class BoxScript : MonoBehaviour
 
                         // Removing at k from both lists keeps each face paired with its
                         // background. Example: starting from 7 faces, a three-face round leaves 4
-                        // and h goes 7 to 4.
+                        // and facesLeft goes 7 to 4.
                         if (biaoqing.Count > 1)
                         {
                             biaoqing.RemoveAt(k);
                             beijing.RemoveAt(k);
                         }
 
-                        // h tracks the list length so the next Range(0, h) stays in bounds after
-                        // the removal above.
-                        h = h - 1;
+                        // facesLeft tracks the list length so the next Range(0, facesLeft) stays in bounds
+                        // after the removal above.
+                        facesLeft = facesLeft - 1;
                     }
                 }
 
@@ -704,7 +704,7 @@ public class BoxScript : MonoBehaviour
                 {
                     for (int p = 0; p < 3; p++)
                     {
-                        int k = UnityEngine.Random.Range(0, h);
+                        int k = UnityEngine.Random.Range(0, facesLeft);
                         mys = Instantiate(biaoqing[k]);
                         mys.transform.parent = gameObject.transform;
                         mys.transform.localScale = new Vector3(1, 1, 1);
@@ -738,7 +738,7 @@ public class BoxScript : MonoBehaviour
                             beijing.RemoveAt(k);
                         }
 
-                        h = h - 1;
+                        facesLeft = facesLeft - 1;
                     }
                 }
             }
