@@ -14,7 +14,7 @@ public class mytuozhuai : MonoBehaviour
     Transform _trans;
     Vector3 _vec3MouseScreenSpace;
     Vector3 _vec3Offset;
-    Vector3 _FirstTargetTransform;//鼠标第一次按到物品的坐标
+    Vector3 _FirstTargetPosition;//鼠标第一次按到物品的坐标
     public Transform Box;
     void Start()
     {
@@ -70,7 +70,7 @@ public class mytuozhuai : MonoBehaviour
         BoxScript._isShowHand = true;
             
         // Kept so a drop in the wrong place can send the item back where it started.
-        _FirstTargetTransform = _trans.position;
+        _FirstTargetPosition = _trans.position;
         _vec3TargetScreenSpace = Camera.main.WorldToScreenPoint(_trans.position);
         //将当前鼠标ui坐标转换为世界空间坐标
         _vec3MouseScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _vec3TargetScreenSpace.z);
@@ -114,7 +114,7 @@ public class mytuozhuai : MonoBehaviour
             && !(Input.GetMouseButton(0)))
         {
             gameObject.transform.GetComponent<BoxCollider>().enabled = true;
-            gameObject.transform.position = _FirstTargetTransform;
+            gameObject.transform.position = _FirstTargetPosition;
             
             
             myAni.SetBool("toSad", true);
@@ -129,7 +129,7 @@ public class mytuozhuai : MonoBehaviour
         // A decrement needs the item parented under the target and moved away from its start
         // point.
         if (transform.parent == GameObject.Find(gameObject.name).transform
-            && gameObject.transform.position != _FirstTargetTransform)
+            && gameObject.transform.position != _FirstTargetPosition)
         {
 
             if (gameObject.transform.localPosition.x == transform.localPosition.x //确保物品正确的放到了相应的位置
